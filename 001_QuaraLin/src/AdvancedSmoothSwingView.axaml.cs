@@ -1,0 +1,15 @@
+using Avalonia.Controls;
+
+namespace QuaraLin
+{
+    public partial class AdvancedSmoothSwingView : UserControl
+    {
+        /// <summary>
+        /// Builds the tree from the axaml above; binding to the view model happens there.
+        /// </summary>
+        public AdvancedSmoothSwingView()
+        {
+            InitializeComponent(true);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Markup.Xaml;
+using LHDesignerLibrary.Entities.Connection;
+using LHDesignerLibrary.Services.ModeSwitching.Overlay;
+
+namespace QuaraLin
+{
+    /// <summary>
+    /// Interaction logic for ConnectionView.axaml
+    /// </summary>
+    public partial class ConnectionView : UserControl
+    {
+        /// <summary>
+        /// Creates a new instance of a view for a connection.
+        /// </summary>
+        public ConnectionView()
+        {
+            // Loads the markup, whose compiled bindings expect a ConnectionOverlay as DataContext;
+            // any other DataContext type leaves the bindings unresolved.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+
+namespace QuaraLin
+{
+    public partial class CrystalOnPage : UserControl
+    {
+        /// <summary>
+        /// Page for editing a crystal's two colours; layout and bindings live in the XAML.
+        /// </summary>
+        public CrystalOnPage()
+        {
+            InitializeComponent();
+            Loaded += (o, e) =>
+            {
+                // Reports each load of this page to PageLoadedInformer.
+                PageLoadedInformer.PageLoaded();
+            };
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace QuaraLin;
+
+using Avalonia.Controls;
+using Avalonia.Media;
+
+public partial class EditSoundView : UserControl
+{
+    /// <summary>
+    /// Data context must supply an EditSound member; bindings are compiled against
+    /// MainWindowViewModel.
+    /// </summary>
+    public EditSoundView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,23 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Data;
+using Avalonia.Interactivity;
+using Avalonia.Markup.Xaml;
+using Avalonia.Media;
+using RalvoTia.Backend;
+using SkiaSharp;
+using RalvoTia.Backend.Process;
+using Avalonia.Layout;
+
+namespace QuaraLin
+{
+    public partial class FactoryView : UserControl
+    {
+        public FactoryView()
+        {
+            // Loads the markup; its compiled bindings expect a FactoryViewModel as DataContext.
+            InitializeComponent();
+        }
+
+    }
+}

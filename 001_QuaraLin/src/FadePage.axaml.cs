@@ -1,0 +1,16 @@
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+
+namespace QuaraLin;
+
+public partial class FadePage : UserControl {
+    /// <summary>
+    /// Bindings here are runtime-resolved; the layout compiles bindings off.
+    /// </summary>
+    public FadePage() {
+        InitializeComponent();
+
+        // Reports to PageLoadedInformer each time the page is attached and loaded, not only once.
+        Loaded += (o, e) => { PageLoadedInformer.PageLoaded(); };
+    }
+}

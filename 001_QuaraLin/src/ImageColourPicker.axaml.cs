@@ -1,0 +1,126 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Data;
+using Avalonia.Input;
+using Avalonia.Media;
+using Avalonia.Platform;
+using SkiaSharp;
+using System;
+
+namespace QuaraLin
+{
+    /// <summary>
+    /// Image of a colour wheel; pressing or dragging inside the circle sets CurrentColor to the
+    /// pixel under the pointer.
+    /// </summary>
+    public class ImageColourPicker : Image
+    {
+        public static readonly StyledProperty<Color> CurrentColorProperty =
+            AvaloniaProperty.Register<ImageColourPicker, Color>(nameof(CurrentColor));
+
+        public Color CurrentColor
+        {
+            set
+            {
+                SetValue(CurrentColorProperty, value);
+            }
+        }
+
+        public static readonly StyledProperty<int> IntMarginProperty =
+            AvaloniaProperty.Register<ImageColourPicker, int>(nameof(IntMargin), 0);
+
+        public int IntMargin
+        {
+            get
+            {
+                return GetValue(IntMarginProperty);
+            }
+        }
+
+        private SKBitmap backgroundBitmap;
+
+        /// <summary>
+        /// The bitmap is resized to a square of the smaller side minus IntMargin, so pixel
+        /// coordinates match control coordinates.
+        /// </summary>
+        protected override void ArrangeCore(Rect e)
+        {
+            int size = (int)Math.Round(Math.Min(e.Width, e.Height)) - IntMargin;
+
+            if (backgroundBitmap == null)
+            {
+                // The wheel asset is decoded once and reused; later arranges only resize it.
+                backgroundBitmap = SKBitmap.Decode(AssetLoader.Open(new Uri("avares://QuaraLin/Assets/bigwheel300x300.png")));
+            }
+            if (backgroundBitmap.Width != size)
+            {
+                // Each resize starts from the last resized bitmap, not the original asset.
+                backgroundBitmap = backgroundBitmap.Resize(new SKSizeI(size, size), SKFilterQuality.High);
+            }
+            Width = Height = size;
+
+            base.ArrangeCore(e);
+        }
+
+        /// <summary>
+        /// Capturing keeps move events coming while dragging outside the control, and the press is
+        /// treated as a move so one click picks a colour.
+        /// </summary>
+        protected override void OnPointerPressed(PointerPressedEventArgs e)
+        {
+            e.Pointer.Capture(this);
+            base.OnPointerPressed(e);
+            OnPointerMoved(e);
+        }
+
+        protected override void OnPointerReleased(PointerReleasedEventArgs e)
+        {
+            base.OnPointerReleased(e);
+        }
+
+        protected override void OnPointerCaptureLost(PointerCaptureLostEventArgs e)
+        {
+            base.OnPointerCaptureLost(e);
+        }
+
+        protected override void OnPointerMoved(PointerEventArgs e)
+        {
+            base.OnPointerMoved(e);
+            var pointerPoint = e.GetCurrentPoint(this);
+            if (pointerPoint.Properties.IsLeftButtonPressed)
+            {
+                var center = pointerPoint.Position;
+
+                var radius = Width / 2;
+                var origin_radius = Height / 2;
+
+                // The hit test uses the smaller half-side so that only points inside the inscribed
+                // circle pick.
+                double radius_min = Math.Min(radius, origin_radius); // there would be a gap if the control isn't square
+
+                if (GetDistance(radius, origin_radius, center.X, center.Y) < radius_min)
+                {            
+                    CurrentColor = PickColor((int)center.X, (int)center.Y);
+                    e.Handled = true;
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Coordinates are in bitmap pixels; a missing bitmap gives black.
+        /// </summary>
+        public Color PickColor(int x, int y)
+        {
+            if (backgroundBitmap == null)
+            { return Color.FromRgb(0, 0, 0); }
+            SKColor m = backgroundBitmap.GetPixel(x, y);
+            return Color.FromRgb(m.Red, m.Green, m.Blue);
+        }
+
+        private double GetDistance(double origin_x, double origin_y, double x, double y)
+        {
+            return Math.Sqrt(Math.Pow(x - origin_x, 2) + Math.Pow(y - origin_y, 2));
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Avalonia.Controls;
+
+namespace QuaraLin
+{
+    public partial class PulseView : UserControl
+    {
+        public PulseView()
+        {
+            // Loads the XAML layout; without it the view shows nothing.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using Avalonia;
+using Avalonia.Controls.Primitives;
+using Avalonia.Media;
+using RalvoTia.Backend;
+using System;
+using System.Windows.Input;
+
+
+namespace QuaraLin
+{
+    public class SelectableColour : TemplatedControl
+    {
+        public static readonly StyledProperty<ICommand> CommandProperty = AvaloniaProperty.Register<SelectableColour, ICommand>("Command");
+
+        private ICommand Command { set => SetValue(CommandProperty, value); }
+
+        static SelectableColour()
+        {
+            DataContextProperty.Changed.AddClassHandler<SelectableColour>(DataContext_Changed);
+        }
+
+        private static void DataContext_Changed(SelectableColour arg1, AvaloniaPropertyChangedEventArgs arg2)
+            => arg1.ColourVmSetup();
+
+        private void ColourVmSetup()
+        {
+            // Each DataContext change subscribes to colour updates, paints once now, and takes the
+            // view model's StartEditCommand as Command.
+            if (DataContext is ColourViewModel Home)
+            {
+                Home.OnColourChanged += SetBackground;
+                SetBackground();
+                Command = Home.StartEditCommand;
+            }
+        }
+
+        private void SetBackground()
+        {
+            if (DataContext is ColourViewModel Home)
+            {
+                // Half the white channel is added to each colour channel. The sum is computed as
+                // int and clamped, so it cannot wrap. Example: R 200, W 120 gives 200 + 60 = 260,
+                // which is clamped to 255.
+                byte White = (byte)(Home.W / 2);
+                byte red = (byte)Home.R;
+                byte green = (byte)Home.G;
+                byte blue = (byte)Home.B;
+                red = (byte)Math.Min(red + White, 255);
+                green = (byte)Math.Min(green + White, 255);
+                blue = (byte)Math.Min(blue + White, 255);
+                Background = new SolidColorBrush(Color.FromRgb(red, green, blue));
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Avalonia.Controls;
+
+namespace QuaraLin;
+
+public partial class StatisticsPage : UserControl
+{
+    /// <summary>
+    /// Code-behind only; all card data comes from the bound StatisticsViewModel.
+    /// </summary>
+    public StatisticsPage()
+    {
+        InitializeComponent();
+        // Reports on every Loaded, so re-attaching the page reports again.
+        Loaded += (o, e) => PageLoadedInformer.PageLoaded();
+    }
+}

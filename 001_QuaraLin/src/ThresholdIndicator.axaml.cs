@@ -1,0 +1,24 @@
+using Avalonia;
+using Avalonia.Controls.Primitives;
+
+namespace QuaraLin
+{
+    public partial class ThresholdIndicator : TemplatedControl
+    {
+        public static readonly StyledProperty<double> SelectionRectHeightProperty =
+            AvaloniaProperty.Register<ThresholdIndicator, double>("SelectionRectHeight", 0);
+        public static readonly StyledProperty<double> ValueProperty =
+            AvaloniaProperty.Register<ThresholdIndicator, double>("Value", 0);
+        static ThresholdIndicator()
+        {
+            // Every change of Value updates the selection rectangle through SetRect.
+            ValueProperty.Changed.AddClassHandler<ThresholdIndicator>(ValueChanged);
+        }
+
+        private static void ValueChanged(ThresholdIndicator arg1, AvaloniaPropertyChangedEventArgs arg2)
+        {
+            // NewValue is cast straight to double, matching the property's registered type.
+            arg1.SetRect((double)arg2.NewValue);
+        }
+    }
+}
