@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace RalvoTia.Backend
 {
@@ -21,7 +22,7 @@ namespace RalvoTia.Backend
             }
         }
 
-        protected virtual void OnPropertyChanged(string changedPropName)
+        protected virtual void OnPropertyChanged([CallerMemberName] string changedPropName = null)
         {
             if (PropertyChanged != null)
             {

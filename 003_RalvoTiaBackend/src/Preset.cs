@@ -12,7 +12,7 @@ namespace RalvoTia.Backend
     {
         public bool IsInitialised { get; set; }
 
-        public IlluminationSetting BladeIllumination { get; } = new IlluminationSetting(0, 0x200, false);
+        public IlluminationSetting BladeIllumination { get; } = new IlluminationSetting(0, 0x200, false, 0);
         public HumSetting Hum { get; } = new HumSetting(4);
         public VolumeSetting SoundVolume { get; } = new VolumeSetting(7);
 

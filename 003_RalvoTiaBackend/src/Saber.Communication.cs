@@ -246,7 +246,7 @@ namespace RalvoTia.Backend
             }
             return rs;
         }
-        public void PlaySound(Sound s, byte b, byte f)
+        public void PlaySound(Sound s, byte b, byte f = 0)
         {
             WriteByte(0x72);
             var arr = new byte[11];

@@ -764,7 +764,8 @@ namespace RalvoTia.Backend
         public SingleByteSetting FrequencyModulationLowThreshold { get; private set; }
         public SingleByteSetting FrequencyModulationIncrement { get; private set; }
         /// <summary>
-        /// Private, so the property-based reading, serialising and uploading skip the byte at +8.
+        /// Private, so the property-based reading and uploading skip the byte at +8; ToByteArray
+        /// leaves it zero, so the bytes after it keep their own offsets.
         /// </summary>
         private SingleByteSetting RandomSelectionEnabled { set => randomSelectionEnabled = value; }
         public SingleByteSetting VelocitySwitchEnabled { get; private set; }
@@ -791,6 +792,14 @@ namespace RalvoTia.Backend
             VelocitySwitchCounterThreshold = new SingleByteSetting(position + 11);
             DebounceThreshold = new SingleByteSetting(position + 12);
             Sounds = new SoundSetSetting(position + 13, maxSoundSetCount);
+        }
+
+        public override byte[] ToByteArray()
+        {
+            var arr = new byte[13 + 1 + Sounds.MaxCount];
+            foreach (var set in GetAllSettingsFromThis())
+                set.ToByteArray().CopyTo(arr, set.Position - Position);
+            return arr;
         }
     }
 

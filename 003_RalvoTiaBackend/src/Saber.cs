@@ -24,9 +24,9 @@ namespace RalvoTia.Backend
 
         public static event Action OnPresetSwitched;
 
-        public static GeneralSetting GeneralSettings { get; }
-        public static StatisticsSetting Statistics { get; }
-        public static SaberCommunication Interaction { get; }
+        public static GeneralSetting GeneralSettings { get; } = new GeneralSetting();
+        public static StatisticsSetting Statistics { get; } = new StatisticsSetting();
+        public static SaberCommunication Interaction { get; } = new SaberCommunication();
 
         private static int currentPresetNo = 0;
 
@@ -106,7 +106,7 @@ namespace RalvoTia.Backend
         static short presetSize;
 
 
-        private static readonly List<Preset> Presets;
+        private static readonly List<Preset> Presets = new List<Preset> { new Preset(), new Preset(), new Preset(), new Preset(), new Preset(), new Preset() };
 
         private static int crystalPreviewMode;
         private static bool crystalLowVoltage;
