@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 using Avalonia.Controls;
 
 namespace QuaraLin
@@ -10,6 +11,12 @@ namespace QuaraLin
         public AdvancedSmoothSwingView()
         {
             InitializeComponent(true);
+        }
+
+        public void InitializeComponent(bool loadXaml = true)
+        {
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
         }
     }
 }

@@ -1,6 +1,5 @@
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
-using QuaraLin.ViewModels;
 
 namespace QuaraLin
 {
@@ -10,6 +9,12 @@ namespace QuaraLin
         {
             // Loads the paired XAML, whose compiled bindings expect a HomeViewModel DataContext.
             this.InitializeComponent();
+        }
+
+        public void InitializeComponent(bool loadXaml = true)
+        {
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
         }
     }
 }

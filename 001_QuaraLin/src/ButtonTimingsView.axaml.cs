@@ -15,5 +15,11 @@ namespace QuaraLin
             // Must run first; builds the markup tree.
             InitializeComponent();
         }
+
+        public void InitializeComponent(bool loadXaml = true)
+        {
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
+        }
     }
 }

@@ -20,9 +20,10 @@ namespace QuaraLin
             this.InitializeComponent();
         }
 
-        private void InitializeComponent()
+        public void InitializeComponent(bool loadXaml = true)
         {
-            AvaloniaXamlLoader.Load(this);
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
         }
     }
 }

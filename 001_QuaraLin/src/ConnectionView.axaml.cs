@@ -1,8 +1,6 @@
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
-using LHDesignerLibrary.Entities.Connection;
-using LHDesignerLibrary.Services.ModeSwitching.Overlay;
 
 namespace QuaraLin
 {
@@ -19,6 +17,12 @@ namespace QuaraLin
             // Loads the markup, whose compiled bindings expect a ConnectionOverlay as DataContext;
             // any other DataContext type leaves the bindings unresolved.
             InitializeComponent();
+        }
+
+        public void InitializeComponent(bool loadXaml = true)
+        {
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
         }
     }
 }

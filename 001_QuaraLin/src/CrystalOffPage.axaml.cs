@@ -5,7 +5,6 @@ using RalvoTia.Backend;
 using Avalonia.LogicalTree;
 using Avalonia;
 using Avalonia.Controls.Primitives;
-using RalvoTia.Backend.Crystal;
 
 namespace QuaraLin
 {

@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 
@@ -16,6 +17,12 @@ namespace QuaraLin
                 // Reports each load of this page to PageLoadedInformer.
                 PageLoadedInformer.PageLoaded();
             };
+        }
+
+        public void InitializeComponent(bool loadXaml = true)
+        {
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
         }
     }
 }

@@ -30,6 +30,16 @@ namespace QuaraLin
         {
             set => SetValue(HeaderWidthProperty, value);
         }
+
+        public IBrush BodyBrush
+        {
+            set => SetValue(BodyBrushProperty, value);
+        }
+
+        public IBrush HeaderBrush
+        {
+            set => SetValue(HeaderBrushProperty, value);
+        }
         Border LeftPanel;
         Border RightPanel;
 

@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 namespace QuaraLin;
 
 using Avalonia.Controls;
@@ -12,5 +13,11 @@ public partial class EditSoundView : UserControl
     public EditSoundView()
     {
         InitializeComponent();
+    }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
 }

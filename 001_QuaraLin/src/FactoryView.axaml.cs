@@ -6,7 +6,6 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using RalvoTia.Backend;
 using SkiaSharp;
-using RalvoTia.Backend.Process;
 using Avalonia.Layout;
 
 namespace QuaraLin
@@ -19,5 +18,10 @@ namespace QuaraLin
             InitializeComponent();
         }
 
+        public void InitializeComponent(bool loadXaml = true)
+        {
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 
@@ -12,5 +13,11 @@ public partial class FadePage : UserControl {
 
         // Reports to PageLoadedInformer each time the page is attached and loaded, not only once.
         Loaded += (o, e) => { PageLoadedInformer.PageLoaded(); };
+    }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
 }

@@ -16,9 +16,10 @@ namespace QuaraLin
         /// <summary>
         /// Load must run before any named control or binding is used.
         /// </summary>
-        private void InitializeComponent()
+        public void InitializeComponent(bool loadXaml = true)
         {
-            AvaloniaXamlLoader.Load(this);
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
         }
     }
 }

@@ -14,4 +14,10 @@ public partial class FlashView : UserControl
         // Loads FlashView.axaml; named controls and bindings exist only after this call.
         InitializeComponent();
     }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
+    }
 }

@@ -13,6 +13,14 @@ namespace QuaraLin
         public static readonly StyledProperty<string?> TooltipTextProperty =
             AvaloniaProperty.Register<Header, string?>(nameof(TooltipText));
 
+        public string? TooltipText
+        {
+            set
+            {
+                SetValue(TooltipTextProperty, value);
+            }
+        }
+
         public static readonly StyledProperty<bool> TooltipEnabledProperty =
             AvaloniaProperty.Register<Header, bool>(nameof(TooltipEnabled), false);
 

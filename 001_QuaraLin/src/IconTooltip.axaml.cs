@@ -23,6 +23,14 @@ namespace QuaraLin
         public static readonly StyledProperty<string?> TextProperty =
         AvaloniaProperty.Register<IconTooltip, string?>(nameof(Text));
 
+        public string? Text
+        {
+            set
+            {
+                SetValue(TextProperty, value);
+            }
+        }
+
         public static readonly StyledProperty<bool> TooltipOpenProperty = AvaloniaProperty.Register<IconTooltip, bool>(nameof(TooltipOpen), false);
 
         public bool TooltipOpen

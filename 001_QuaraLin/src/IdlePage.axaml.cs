@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 using Avalonia;
 using Avalonia.Controls;
 
@@ -15,5 +16,11 @@ public partial class IdlePage : UserControl
         Loaded += delegate {
 	        PageLoadedInformer.PageLoaded();
         };
+    }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
 }

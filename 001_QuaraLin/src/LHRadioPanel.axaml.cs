@@ -16,6 +16,11 @@ namespace QuaraLin
         public static readonly StyledProperty<bool> ZoomAllowedProperty =
             AvaloniaProperty.Register<LHRadioPanel, bool>(nameof(ZoomAllowed), true);
 
+        public bool ZoomAllowed
+        {
+            set { SetValue(ZoomAllowedProperty, value); }
+        }
+
         /// <summary>
         /// Two-way by default so a click writes the chosen ID back to the bound source.
         /// </summary>

@@ -73,4 +73,13 @@ public partial class MainDesktopView : Window
         _mouseDownForWindowMoving = true;
         _originalPoint = e.GetCurrentPoint(this);
     }
+
+    private Border PositionBorder;
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
+        PositionBorder = this.FindControl<Border>("PositionBorder");
+    }
 }

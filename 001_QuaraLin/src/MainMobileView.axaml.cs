@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 
@@ -10,5 +11,11 @@ public partial class MainMobileView : UserControl
         InitializeComponent();
         // Announces load only after the view is in the tree, not at construction.
         Loaded += (_, _) => PageLoadedInformer.WindowLoaded();
+    }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
 }

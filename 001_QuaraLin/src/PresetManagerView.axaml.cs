@@ -2,7 +2,6 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml;
-using RalvoTia.Backend.ViewModels.Common;
 
 namespace QuaraLin;
 
@@ -12,5 +11,11 @@ public partial class PresetManagerView : UserControl
     {
         // Loads the paired XAML; without it the view's controls are never created.
         InitializeComponent();
+    }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
 }

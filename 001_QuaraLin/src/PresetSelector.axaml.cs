@@ -28,6 +28,7 @@ namespace QuaraLin
         private static void ButtonNamesChanged(PresetSelector arg1, AvaloniaPropertyChangedEventArgs arg2)
              => arg1.GenerateButtons();
 
+        public int Value { set => SetValue(ValueProperty, value); }
         public int MaxCount { get => GetValue(MaxCountProperty); }
         public int ColumnCount { get => GetValue(ColumnCountProperty); }
         public double ButtonSize { get => GetValue(ButtonSizeProperty); set => SetValue(ButtonSizeProperty, value); }
@@ -87,9 +88,10 @@ namespace QuaraLin
         {
             InitializeComponent();
         }
-        private void InitializeComponent()
+        public void InitializeComponent(bool loadXaml = true)
         {
-            AvaloniaXamlLoader.Load(this);
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
         }
     }
 }

@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 using Avalonia.Controls;
 
 namespace QuaraLin
@@ -8,6 +9,12 @@ namespace QuaraLin
         {
             // Loads the XAML layout; without it the view shows nothing.
             this.InitializeComponent();
+        }
+
+        public void InitializeComponent(bool loadXaml = true)
+        {
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
         }
     }
 }

@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 using Avalonia.Controls;
 
 namespace QuaraLin;
@@ -11,5 +12,11 @@ public partial class SavePresetView : UserControl
     {
         // Must run before any named control or binding in the XAML exists.
         InitializeComponent();
+    }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
 }

@@ -1,6 +1,5 @@
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
-using RalvoTia.Backend.Globals;
 
 namespace QuaraLin;
 
@@ -12,5 +11,11 @@ public partial class SmoothSwingView : UserControl
     public SmoothSwingView()
     {
         InitializeComponent();
+    }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
 }

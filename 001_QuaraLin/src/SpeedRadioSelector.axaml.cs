@@ -13,6 +13,10 @@ namespace QuaraLin
             AvaloniaProperty.Register<SpeedRadioSelector, int>("Value", 0, defaultBindingMode: Avalonia.Data.BindingMode.TwoWay);
         public static readonly StyledProperty<int[]> ButtonIDsProperty =
             AvaloniaProperty.Register<SpeedRadioSelector, int[]>(nameof(ButtonIDs), new int[] { 0, 1, 2});
+        public int Value
+        {
+            set => SetValue(ValueProperty, value);
+        }
         public int[] ButtonIDs
         {
             get => GetValue(ButtonIDsProperty);
@@ -22,9 +26,10 @@ namespace QuaraLin
             InitializeComponent();
         }
 
-        private void InitializeComponent()
+        public void InitializeComponent(bool loadXaml = true)
         {
-            AvaloniaXamlLoader.Load(this);
+            if (loadXaml)
+                AvaloniaXamlLoader.Load(this);
         }
 
         static SpeedRadioSelector()

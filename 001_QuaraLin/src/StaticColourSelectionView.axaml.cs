@@ -11,6 +11,7 @@ public class StaticColourSelectionView : UserControl
     /// to it by reflection.
     /// </summary>
     public static readonly StyledProperty<bool> ShowWheelProperty = AvaloniaProperty.Register<StaticColourSelectionView, bool>("ShowWheel", true);
+    public bool ShowWheel { set => SetValue(ShowWheelProperty, value); }
     public StaticColourSelectionView()
     {
         InitializeComponent();

@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 using Avalonia.Controls;
 
 namespace QuaraLin;
@@ -12,5 +13,11 @@ public partial class StatisticsPage : UserControl
         InitializeComponent();
         // Reports on every Loaded, so re-attaching the page reports again.
         Loaded += (o, e) => PageLoadedInformer.PageLoaded();
+    }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
 }

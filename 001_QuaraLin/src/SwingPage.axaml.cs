@@ -1,3 +1,4 @@
+using Avalonia.Markup.Xaml;
 using Avalonia.Controls;
 
 namespace QuaraLin;
@@ -9,5 +10,11 @@ public partial class SwingPage : UserControl
         InitializeComponent();
         // Runs on every Loaded event, which can fire again when the page is re-attached.
         this.Loaded += (_, _) => { PageLoadedInformer.PageLoaded(); };
+    }
+
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
 }

@@ -20,5 +20,13 @@ namespace QuaraLin
             // NewValue is cast straight to double, matching the property's registered type.
             arg1.SetRect((double)arg2.NewValue);
         }
+
+        /// <summary>
+        /// The selection rectangle covers Value percent of the control's height.
+        /// </summary>
+        private void SetRect(double value)
+        {
+            SetValue(SelectionRectHeightProperty, Bounds.Height * value / 100);
+        }
     }
 }

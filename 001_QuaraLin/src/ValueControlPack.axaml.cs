@@ -31,6 +31,8 @@ public class ValueControlPack : UserControl
         AvaloniaProperty.Register<ValueControlPack, double>("ValueDisplayWidth", 100);
     #endregion
     #region Constructor
+    public int Value { set => SetValue(ValueProperty, value); }
+    public string DisplayValue { set => SetValue(DisplayValueProperty, value); }
     public int Increment { set => SetValue(IncrementProperty, value); }
     public int Decrement { set => SetValue(DecrementProperty, value); }
     public double ValueDisplayWidth { set => SetValue(ValueDisplayWidthProperty, value); }
@@ -39,9 +41,10 @@ public class ValueControlPack : UserControl
         InitializeComponent();
     }
 
-    private void InitializeComponent()
+    public void InitializeComponent(bool loadXaml = true)
     {
-        AvaloniaXamlLoader.Load(this);
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
     }
     #endregion
 }

@@ -36,6 +36,17 @@ namespace RalvoTia.Backend
             set { source.W = value; Changed(true); }
         }
 
+        /// <summary>
+        /// The colour without white, as the colour wheel shows and sets it; W stays as it is.
+        /// </summary>
+        public System.Drawing.Color Colour
+        {
+            get => System.Drawing.Color.FromArgb(R, G, B);
+            set => SetColour(value.R, value.G, value.B, (byte)W, true);
+        }
+
+        public string Hex => "#" + R.ToString("X2") + G.ToString("X2") + B.ToString("X2");
+
         public int MaxTotal => source.MaxTotal;
         public bool RGBOnly => source.RGBOnly;
 
