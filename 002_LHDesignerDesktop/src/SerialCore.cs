@@ -192,8 +192,9 @@ public static class SerialCore
         if (IsConnected)
             return true;
 
-        // On macOS the port path is fixed instead of searched for, and DTR is left unset.
-        if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))
+        // Off Windows there is no registry to search, so the port path is fixed and DTR is left
+        // unset.
+        if (!RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
         {
             Serial = new SerialPort("/dev/cu.usbmodem14101", 115200);
 
