@@ -7,7 +7,7 @@ namespace QuaraLin
     {
         public AppSettingsView()
         {
-            // Loads the paired XAML, whose compiled bindings expect a HomeViewModel DataContext.
+            // Loads the paired XAML, whose compiled bindings expect an AppSettingsViewModel DataContext.
             this.InitializeComponent();
         }
 

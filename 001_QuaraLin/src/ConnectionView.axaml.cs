@@ -14,7 +14,7 @@ namespace QuaraLin
         /// </summary>
         public ConnectionView()
         {
-            // Loads the markup, whose compiled bindings expect a ConnectionOverlay as DataContext;
+            // Loads the markup, whose compiled bindings expect a ConnectionViewModel as DataContext;
             // any other DataContext type leaves the bindings unresolved.
             InitializeComponent();
         }

@@ -14,7 +14,7 @@ namespace QuaraLin
     {
         public FactoryView()
         {
-            // Loads the markup; its compiled bindings expect a FactoryViewModel as DataContext.
+            // Loads the markup; its compiled bindings expect a RestoreFactorySettingsViewModel as DataContext.
             InitializeComponent();
         }
 

@@ -15,7 +15,7 @@ namespace QuaraLin
 {
     /// <summary>
     /// Code-behind for the side menu; every button sends its section number to the view model's
-    /// shared MenuCommand.
+    /// shared OpenPageCommand.
     /// </summary>
     public class Menu : UserControl
     {

@@ -8,6 +8,7 @@ namespace QuaraLin
         {
             // Mobile routes the platform back button into the same back logic.
             PageLoadedInformer.BackButtonPressed += OnBackPressed;
+            RalvoTia.Backend.CustomWindowProvider.IsMobile = true;
         }
     }
 }

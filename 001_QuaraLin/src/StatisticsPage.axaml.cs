@@ -6,7 +6,7 @@ namespace QuaraLin;
 public partial class StatisticsPage : UserControl
 {
     /// <summary>
-    /// Code-behind only; all card data comes from the bound StatisticsViewModel.
+    /// Code-behind only; all card data comes from the bound StatisticsPageViewModel.
     /// </summary>
     public StatisticsPage()
     {
