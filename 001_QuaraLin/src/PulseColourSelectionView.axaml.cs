@@ -5,8 +5,7 @@ using Avalonia.Markup.Xaml;
 namespace QuaraLin
 {
     /// <summary>
-    /// Code-behind for the XAML, whose compiled bindings expect a PulseColourSelectionViewModel as
-    /// DataContext.
+    /// Code-behind for the XAML, whose compiled bindings expect a PulseViewModel as DataContext.
     /// </summary>
     public class PulseColourSelectionView : UserControl
     {

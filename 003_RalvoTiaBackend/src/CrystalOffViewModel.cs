@@ -41,8 +41,13 @@ namespace RalvoTia.Backend
         public int TransitionDelay
         {
             get => Source.TransitionDelay100ms.Value;
-            set { Source.TransitionDelay100ms.Value = (byte)value; OnPropertyChanged(); }
+            set { Source.TransitionDelay100ms.Value = (byte)value; OnPropertyChanged(); OnPropertyChanged("DelaySeconds"); }
         }
+
+        /// <summary>
+        /// TransitionDelay in seconds; it counts 100 ms units.
+        /// </summary>
+        public double DelaySeconds => TransitionDelay / 10.0;
 
         public CrystalOffViewModel()
         {

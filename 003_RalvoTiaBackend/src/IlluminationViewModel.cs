@@ -14,8 +14,13 @@ namespace RalvoTia.Backend
         public int ColourSource
         {
             get => source.ColourSource.Value;
-            set { source.ColourSource.Value = (byte)value; OnPropertyChanged(); }
+            set { source.ColourSource.Value = (byte)value; OnPropertyChanged(); OnPropertyChanged("SourceVM"); }
         }
+
+        /// <summary>
+        /// The view model of the current colour source: ColourVM for static (0), PulseVM for pulse (1).
+        /// </summary>
+        public BaseViewModel SourceVM => ColourSource == 1 ? PulseVM : ColourVM;
 
         public IlluminationViewModel(IlluminationSetting setting)
         {

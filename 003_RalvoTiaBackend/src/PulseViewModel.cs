@@ -368,6 +368,24 @@ namespace RalvoTia.Backend
 
         public ObservableCollection<ColourViewModel> Waypoints => waypoints;
 
+        /// <summary>
+        /// The ring of colours drawn behind the waypoints: 60 evenly spaced samples of the gradient
+        /// the pulse runs through, starting at the first waypoint.
+        /// </summary>
+        public List<ColourViewModel> BackColours
+        {
+            get
+            {
+                List<ColourViewModel> fullGradient = GetFullGradient(GetIntermittentStepCounts());
+                List<ColourViewModel> toReturn = new List<ColourViewModel>();
+                for (int i = 0; i < 60; i++)
+                {
+                    toReturn.Add(fullGradient[i * fullGradient.Count / 60]);
+                }
+                return toReturn;
+            }
+        }
+
         private void WaypointColourVM_OnColourSet()
         {
             OnPropertyChanged("BackColours");
