@@ -19,6 +19,12 @@ namespace RalvoTia.Backend
             }
         }
 
+        /// <summary>
+        /// The crystal fade is editable only when it is not bound to the blade fade, as FadeVM's
+        /// IsActive.
+        /// </summary>
+        public bool FadeVMEnabled => fadeBind.Value != 1;
+
         public override FadeViewModel FadeVM
         {
             get

@@ -7,7 +7,8 @@ namespace RalvoTia.Backend
     {
         public int Increment
         {
-            get => Saber.CurrentPreset.DynamicSwingIncrement.Value;
+            // Stored as a signed byte (the view offers -50..50), so 251 reads back as -5.
+            get => (sbyte)Saber.CurrentPreset.DynamicSwingIncrement.Value;
             set { Saber.CurrentPreset.DynamicSwingIncrement.Value = (byte)value; OnPropertyChanged(); }
         }
     }

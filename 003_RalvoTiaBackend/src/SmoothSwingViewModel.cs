@@ -3,8 +3,8 @@ using System.Windows.Input;
 namespace RalvoTia.Backend
 {
     /// <summary>
-    /// Smooth swing: its sensitivity and sound set, the accent swing (the whirl settings) and the
-    /// advanced settings overlay.
+    /// Smooth swing: its sensitivity and sound set, the accent swing (swing type 3, with the static
+    /// swing's sensitivity and sounds) and the advanced settings overlay.
     /// </summary>
     public class SmoothSwingViewModel : BaseViewModel
     {
@@ -18,22 +18,29 @@ namespace RalvoTia.Backend
             set { Saber.CurrentPreset.SmoothSwing.Sensitivity.Value = (byte)value; OnPropertyChanged(); }
         }
 
-        public int AccentSwingEnabled
+        /// <summary>
+        /// Accent swing is swing type 3: smooth swing that plays a static swing sound above the
+        /// threshold. Turning it off goes back to plain smooth swing (2).
+        /// </summary>
+        public bool AccentSwingEnabled
         {
-            get => Saber.CurrentPreset.StaticSwing.Whirl.Enabled.Value;
-            set { Saber.CurrentPreset.StaticSwing.Whirl.Enabled.Value = (byte)value; OnPropertyChanged(); }
+            get => Saber.CurrentPreset.SwingType.Value == 3;
+            set { Saber.CurrentPreset.SwingType.Value = (byte)(value ? 3 : 2); OnPropertyChanged(); }
         }
 
+        /// <summary>
+        /// The threshold is the static swing's sensitivity.
+        /// </summary>
         public int AccentSwingThreshold
         {
-            get => Saber.CurrentPreset.StaticSwing.Whirl.Threshold.Value;
-            set { Saber.CurrentPreset.StaticSwing.Whirl.Threshold.Value = (byte)value; OnPropertyChanged(); }
+            get => Saber.CurrentPreset.StaticSwing.Sensitivity.Value;
+            set { Saber.CurrentPreset.StaticSwing.Sensitivity.Value = (byte)value; OnPropertyChanged(); }
         }
 
         public SmoothSwingViewModel()
         {
             SoundSetVM = new SoundSetViewModel(Saber.CurrentPreset.SmoothSwing.Sounds, Saber.CurrentPreset.SoundFont.SmoothSwings);
-            AccentSoundSetVM = new SoundSetViewModel(Saber.CurrentPreset.StaticSwing.Whirl.Sounds, Saber.CurrentPreset.SoundFont.Whirls);
+            AccentSoundSetVM = new SoundSetViewModel(Saber.CurrentPreset.StaticSwing.Sounds, Saber.CurrentPreset.SoundFont.Swings);
             OpenAdvancedCommand = new BaseCommand((o) => CustomWindowProvider.ModifyEditableVM(new AdvancedSmoothSwingViewModel()));
         }
     }

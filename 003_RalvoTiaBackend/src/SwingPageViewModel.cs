@@ -77,13 +77,14 @@ namespace RalvoTia.Backend
 
         private void ChangeType(object obj)
         {
-            // Switching the panel writes 0, 1 or 2; a stored value above 2 is overwritten once
-            // another type is chosen.
+            // Switching the panel writes 0, 1 or 2; a stored value above 2 (smooth with accent
+            // swing) is overwritten once another type is chosen, and kept when smooth is chosen
+            // again.
             SelectedSwingVM = obj;
 
             if (obj is StaticSwingViewModel) Saber.CurrentPreset.SwingType.Value = 0;
             else if (obj is DynamicSwingViewModel) Saber.CurrentPreset.SwingType.Value = 1;
-            else if (obj is SmoothSwingViewModel) Saber.CurrentPreset.SwingType.Value = 2;
+            else if (obj is SmoothSwingViewModel && Saber.CurrentPreset.SwingType.Value < 2) Saber.CurrentPreset.SwingType.Value = 2;
         }
     }
 }
