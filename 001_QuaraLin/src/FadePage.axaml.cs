@@ -6,7 +6,7 @@ namespace QuaraLin;
 
 public partial class FadePage : UserControl {
     /// <summary>
-    /// Bindings here are runtime-resolved; the layout compiles bindings off.
+    /// Bindings are compiled against FadePageViewModel, the page's DataContext.
     /// </summary>
     public FadePage() {
         InitializeComponent();

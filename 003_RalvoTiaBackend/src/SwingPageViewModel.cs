@@ -85,6 +85,7 @@ namespace RalvoTia.Backend
             if (obj is StaticSwingViewModel) Saber.CurrentPreset.SwingType.Value = 0;
             else if (obj is DynamicSwingViewModel) Saber.CurrentPreset.SwingType.Value = 1;
             else if (obj is SmoothSwingViewModel && Saber.CurrentPreset.SwingType.Value < 2) Saber.CurrentPreset.SwingType.Value = 2;
+            OnPropertyChanged("SwingTypeDisplay");
         }
     }
 }
