@@ -7,8 +7,8 @@ using Avalonia.Media;
 public partial class EditSoundView : UserControl
 {
     /// <summary>
-    /// Data context must supply an EditSound member; bindings are compiled against
-    /// MainWindowViewModel.
+    /// The DataContext is the SoundSetViewModel whose EditSoundVM holds the sound being edited;
+    /// bindings are compiled against SoundSetViewModel.
     /// </summary>
     public EditSoundView()
     {

@@ -11,11 +11,23 @@ namespace RalvoTia.Backend
         public string Help { get; }
         public bool CanPlay { get; }
         public SoundSetViewModel SoundSetVM { get; }
+        public ColourViewModel[] Colours { get; }
+
+        /// <summary>
+        /// The flash timings the three speed buttons write, slow (snail) to fast (flash).
+        /// </summary>
+        public static int[] SpeedValues { get; } = { 8, 4, 2 };
 
         public FlashMode Mode
         {
             get => (FlashMode)source.Type.Value;
             set { source.Type.Value = (byte)value; OnPropertyChanged(); }
+        }
+
+        public int Speed
+        {
+            get => source.Flash.Timing.Value;
+            set { source.Flash.Timing.Value = (byte)value; OnPropertyChanged(); }
         }
 
         public FlashViewModel(FlashSetting flash, List<Sound> sounds, string name, string help, bool canPlay)
@@ -25,6 +37,7 @@ namespace RalvoTia.Backend
             Help = help;
             CanPlay = canPlay;
             SoundSetVM = new SoundSetViewModel(flash.Sounds, sounds);
+            Colours = flash.Flash.Colours.Select(c => new ColourViewModel(c)).ToArray();
         }
     }
 }

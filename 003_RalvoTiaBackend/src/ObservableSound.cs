@@ -11,6 +11,7 @@ namespace RalvoTia.Backend
         public string Name => Source.Name;
         public bool CanPlay => Source.CanPlay;
         public ICommand PlayCommand { get; }
+        public ColourViewModel[] Colours { get; }
 
         public int Volume
         {
@@ -18,10 +19,33 @@ namespace RalvoTia.Backend
             set { Source.Volume = value; OnPropertyChanged(); }
         }
 
+        /// <summary>
+        /// The sound's own (adaptive) flash timing.
+        /// </summary>
+        public int Speed
+        {
+            get => Source.Flash.Timing.Value;
+            set { Source.Flash.Timing.Value = (byte)value; OnPropertyChanged(); OnPropertyChanged("SpeedIndex"); }
+        }
+
+        /// <summary>
+        /// The icon for the speed value nearest Speed, in the order flash, hare, snail (fast to slow).
+        /// </summary>
+        public int SpeedIndex
+        {
+            get
+            {
+                var values = FlashViewModel.SpeedValues;
+                var nearest = values.OrderBy(v => Math.Abs(v - Speed)).First();
+                return values.Length - 1 - Array.IndexOf(values, nearest);
+            }
+        }
+
         public ObservableSound(Sound sound)
         {
             Source = sound;
             PlayCommand = new BaseCommand((o) => Saber.PlaySound(Source));
+            Colours = Source.Flash.Colours.Select(c => new ColourViewModel(c)).ToArray();
         }
 
         public override string ToString() => Name;

@@ -82,6 +82,10 @@ namespace RalvoTia.Backend
             // original's in the preset's sound table.
             EditSoundVM.OriginalSoundVM.Source.FromTableArrayShort(EditSoundVM.NewSoundVM.Source.ToTableArray());
             Saber.UploadCurrentPresetSoundTable();
+            // The original's flash changed in place, so its speed and colours are announced again.
+            EditSoundVM.OriginalSoundVM.Refresh();
+            foreach (var colour in EditSoundVM.OriginalSoundVM.Colours)
+                colour.Refresh();
             PageSelector = 0;
         }
     }
