@@ -25,8 +25,8 @@ public partial class MainDesktopView : Window
     public MainDesktopView()
     {
         // Windows shorter than 1080 pixels get 740, which equals MinHeight in the markup, so the
-        // window still fits.
-        if (Screens.Primary.Bounds.Height < 1080)
+        // window still fits. A display that names no primary screen (Xvfb) is measured by its first.
+        if ((Screens.Primary ?? Screens.All[0]).Bounds.Height < 1080)
         {
             Height = 740;
         }

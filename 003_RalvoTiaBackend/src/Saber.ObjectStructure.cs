@@ -541,9 +541,9 @@ namespace RalvoTia.Backend
         public FlashEffectSetting(int position, byte timeInMs) : base(position)
         {
             Timing = new RepeatingByteSetting(timeInMs);
-            Colours.Add(new ColourSetting());
-            Colours.Add(new ColourSetting());
-            Colours.Add(new ColourSetting());
+            Colours.Add(new ColourSetting() { Position = position + 5 });
+            Colours.Add(new ColourSetting() { Position = position + 9 });
+            Colours.Add(new ColourSetting() { Position = position + 13 });
         }
 
         public override void FromPresetByteArray(byte[] src)
