@@ -8,7 +8,7 @@ namespace RalvoTia.Backend
 {
     public static class Saber
     {
-        public static SaberInfo Status { get; private set; }
+        public static SaberInfo Status { get; private set; } = new SaberInfo(new byte[6]);
         public static string Version { get; private set; }
         public static byte FactoryUploadStatus { get; set; }
 

@@ -1,0 +1,96 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Headless;
+using Avalonia.Headless.XUnit;
+using Avalonia.Logging;
+using Avalonia.VisualTree;
+using QuaraLin;
+using Xunit;
+
+[assembly: AvaloniaTestApplication(typeof(RalvoTia.Tests.TestApp))]
+
+namespace RalvoTia.Tests
+{
+    public class TestApp
+    {
+        public static AppBuilder BuildAvaloniaApp() => AppBuilder.Configure<App>()
+            .UseSkia()
+            .UseHeadless(new AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = false })
+            .AfterSetup(_ => Logger.Sink = LogCollector.Instance);
+    }
+
+    /// <summary>
+    /// Keeps what Avalonia logs at warning level and above, binding errors among them.
+    /// </summary>
+    public class LogCollector : ILogSink
+    {
+        public static readonly LogCollector Instance = new LogCollector();
+        public readonly List<string> Lines = new List<string>();
+        public bool IsEnabled(LogEventLevel level, string area) => level >= LogEventLevel.Warning;
+        public void Log(LogEventLevel level, string area, object source, string messageTemplate) => Log(level, area, source, messageTemplate, Array.Empty<object>());
+        public void Log(LogEventLevel level, string area, object source, string messageTemplate, params object[] propertyValues)
+        {
+            // A path that meets a null on its way (no sound being edited yet) is not a fault.
+            if (propertyValues.Contains("Value is null.")) return;
+            lock (Lines) Lines.Add($"[{area}] {source?.GetType().Name}: {messageTemplate} {string.Join(" | ", propertyValues)}");
+        }
+    }
+
+    [Collection("Saber")]
+    public class UiTests
+    {
+        static readonly (string Page, Type View)[] Pages =
+        {
+            ("0", typeof(FadePage)), ("1", typeof(IdlePage)), ("2", typeof(SwingPage)), ("3", typeof(ClashPage)), ("4", typeof(ButtonPage)),
+            ("5", typeof(CrystalOnPage)), ("6", typeof(PresetPage)), ("7", typeof(StatisticsPage)), ("8", typeof(CrystalOffPage)),
+        };
+
+        [AvaloniaFact]
+        public async Task DesktopMenuOpensEveryPage()
+        {
+            SaberLink.Wire();
+            var vm = new DesktopMainViewModel();
+            var window = new MainDesktopView { DataContext = vm };
+            window.Show();
+            // The splash opens the menu, passes three pages, then fades out.
+            for (var i = 0; i < 50 && vm.SplashOpacity != 0; i++)
+                await Task.Delay(100);
+            Dispatcher();
+            Assert.True(vm.SplashOpacity == 0, $"{vm.IsHamburgerOpen} {vm.CurrentPageVM} {vm.LogoWidth} {window.IsLoaded}");
+            Assert.False(vm.IsHamburgerOpen);
+            LogCollector.Instance.Lines.Clear();
+
+            foreach (var (page, view) in Pages)
+            {
+                vm.OpenPageCommand.Execute(page);
+                Dispatcher();
+                Assert.True(window.GetVisualDescendants().Any(v => v.GetType() == view), view.Name + string.Join("\n", LogCollector.Instance.Lines));
+                vm.BackCommand.Execute(null);
+                Dispatcher();
+            }
+            Assert.True(LogCollector.Instance.Lines.Count == 0, string.Join("\n", LogCollector.Instance.Lines));
+        }
+
+        [AvaloniaFact]
+        public void MobileMenuOpensAPage()
+        {
+            SaberLink.Wire();
+            var vm = new MobileMainViewModel();
+            var window = new Window { Content = new MainMobileView { DataContext = vm } };
+            window.Show();
+            Dispatcher();
+
+            vm.OpenPageCommand.Execute("3");
+            Dispatcher();
+
+            Assert.Contains(window.GetVisualDescendants(), v => v is ClashPage);
+        }
+
+        internal static void Dispatcher()
+        {
+            Avalonia.Threading.Dispatcher.UIThread.RunJobs();
+            AvaloniaHeadlessPlatform.ForceRenderTimerTick();
+            Avalonia.Threading.Dispatcher.UIThread.RunJobs();
+        }
+    }
+}
