@@ -76,7 +76,7 @@ namespace QuaraLin
             return new LHRadioPanel()
             {
                 ID = i,
-                [!LHRadioPanel.ValueProperty] = this[!ValueProperty],
+                [!!LHRadioPanel.ValueProperty] = this[!!ValueProperty],
                 Content = Numerals[i],
                 Height = ButtonSize,
                 Width = ButtonSize,

@@ -89,7 +89,7 @@ namespace QuaraLin
             var thing = new LHRadioPanel()
             {
                 ID = ID,
-                [!LHRadioPanel.ValueProperty] = this[!SpeedRadioSelector.ValueProperty]
+                [!!LHRadioPanel.ValueProperty] = this[!!SpeedRadioSelector.ValueProperty]
             };
             thing.Classes.Add("Button");
             return thing;
