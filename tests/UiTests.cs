@@ -5,6 +5,7 @@ using Avalonia.Headless.XUnit;
 using Avalonia.Logging;
 using Avalonia.VisualTree;
 using QuaraLin;
+using RalvoTia.Backend;
 using Xunit;
 
 [assembly: AvaloniaTestApplication(typeof(RalvoTia.Tests.TestApp))]
@@ -69,6 +70,16 @@ namespace RalvoTia.Tests
                 Dispatcher();
             }
             Assert.True(LogCollector.Instance.Lines.Count == 0, string.Join("\n", LogCollector.Instance.Lines));
+
+            // The presets page's selector switches the saber's preset.
+            vm.OpenPageCommand.Execute("6");
+            for (var i = 0; i < 5; i++) { await Task.Delay(100); Dispatcher(); }
+            var second = window.GetVisualDescendants().OfType<PresetSelector>().First().GetVisualDescendants().OfType<LHRadioPanel>().First(b => b.ID == 1);
+            var point = second.TranslatePoint(new Point(second.Bounds.Width / 2, second.Bounds.Height / 2), window).Value;
+            window.MouseDown(point, Avalonia.Input.MouseButton.Left);
+            window.MouseUp(point, Avalonia.Input.MouseButton.Left);
+            Assert.Equal(1, vm.SelectedPresetNumber);
+            Saber.CurrentPresetNumber = 0;
         }
 
         [AvaloniaFact]
