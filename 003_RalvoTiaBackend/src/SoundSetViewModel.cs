@@ -70,7 +70,7 @@ namespace RalvoTia.Backend
 
         private void EditSound(object obj)
         {
-            var sound = (obj as SoundItemViewModel)?.SelectedSound ?? obj as ObservableSound;
+            var sound = (obj as SoundItemViewModel)?.SelectedSound;
             if (sound == null) return;
             EditSoundVM = new EditSoundViewModel(sound);
             PageSelector = 1;
