@@ -12,7 +12,7 @@ namespace RalvoTia.Tests
         /// A program as Program.Main and MainViewModel join it once its view has loaded: the link is
         /// wired and a detected saber opens the connection overlay.
         /// </summary>
-        static DesktopMainViewModel StartProgram()
+        internal static DesktopMainViewModel StartProgram()
         {
             SaberLink.Wire();
             // Views that earlier tests loaded keep their own view models listening.
@@ -27,7 +27,7 @@ namespace RalvoTia.Tests
         /// <summary>
         /// Runs the program's 300 ms poll until the condition holds.
         /// </summary>
-        static async Task PollUntil(Func<bool> done, int seconds = 30)
+        internal static async Task PollUntil(Func<bool> done, int seconds = 30)
         {
             for (var i = 0; i < seconds * 1000 / 300 && !done(); i++)
             {
@@ -40,7 +40,7 @@ namespace RalvoTia.Tests
         /// <summary>
         /// A restored saber: blade red 100 + preset number, current preset 1, 12 ignitions.
         /// </summary>
-        static byte[] Memory(int presetSize, int presets)
+        internal static byte[] Memory(int presetSize, int presets)
         {
             var memory = new byte[SaberStandIn.Flash];
             for (var p = 0; p < presets; p++)
@@ -54,11 +54,23 @@ namespace RalvoTia.Tests
         /// <summary>
         /// Counts the loads after which the program rebuilt its page, the last step of a connect.
         /// </summary>
-        static Func<int> Loads(DesktopMainViewModel vm)
+        internal static Func<int> Loads(DesktopMainViewModel vm)
         {
             var loads = 0;
             vm.PropertyChanged += (s, e) => { if (e.PropertyName == "PresetCount") loads++; };
             return () => loads;
+        }
+
+        /// <summary>
+        /// Plugs the saber in and waits until the program has loaded it.
+        /// </summary>
+        internal static async Task<DesktopMainViewModel> Connect(SaberStandIn saber, string version)
+        {
+            var vm = StartProgram();
+            var loads = Loads(vm);
+            saber.Start(version);
+            await PollUntil(() => loads() == 1);
+            return vm;
         }
 
         [Theory]
@@ -174,10 +186,7 @@ namespace RalvoTia.Tests
         public async Task PollsStatisticsAndCrystalVoltage()
         {
             using var saber = new SaberStandIn(Memory(224, 4));
-            var vm = StartProgram();
-            var loads = Loads(vm);
-            saber.Start("3.0C");
-            await PollUntil(() => loads() == 1);
+            await Connect(saber, "3.0C");
 
             var polls = saber.Count("read statistics");
             await PollUntil(() => saber.Count("read statistics") >= polls + 3);
