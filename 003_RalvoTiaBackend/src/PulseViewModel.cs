@@ -75,6 +75,7 @@ namespace RalvoTia.Backend
             CreateFromPulseDescriptor(source.PulseDescriptor);
             Duration = source.PulseStepCount.Value / 5;
             OnPropertyChanged("BackColours");
+            OnPropertyChanged("WaypointCountText");
             OnPropertyChanged("UploadRequired");
         }
 
