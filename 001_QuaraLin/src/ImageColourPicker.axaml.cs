@@ -40,8 +40,8 @@ namespace QuaraLin
         private SKBitmap backgroundBitmap;
 
         /// <summary>
-        /// The bitmap is resized to a square of the smaller side minus IntMargin, so pixel
-        /// coordinates match control coordinates.
+        /// The bitmap is resized to a square of the smaller side minus IntMargin; the pointer is
+        /// scaled to it from the size the control is drawn at.
         /// </summary>
         protected override void ArrangeCore(Rect e)
         {
@@ -89,7 +89,7 @@ namespace QuaraLin
             var pointerPoint = e.GetCurrentPoint(this);
             if (pointerPoint.Properties.IsLeftButtonPressed)
             {
-                var center = pointerPoint.Position;
+                var center = pointerPoint.Position * (Width / Bounds.Width);
 
                 var radius = Width / 2;
                 var origin_radius = Height / 2;
