@@ -56,7 +56,7 @@ internal class Program
 
         PresetManager.OnOpenFolderPressed += OpenFolderPressed;
 
-        PresetManager.Initialise(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), @"DrateLix\Presets\"), false, true);
+        PresetManager.Initialise(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "DrateLix", "Presets" + Path.DirectorySeparatorChar), false, true);
 
         // Blocks until the window closes; every hook must be in place before this call.
         BuildAvaloniaApp().StartWithClassicDesktopLifetime(args);

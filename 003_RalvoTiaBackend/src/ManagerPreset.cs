@@ -11,8 +11,8 @@ namespace RalvoTia.Backend
     public class ManagerPreset : EditableViewModel
     {
         /// <summary>
-        /// 160 bytes for a non-crystal preset; the file constructor raises it to 224 when the
-        /// crystal flag is set.
+        /// 160 bytes for a non-crystal preset; both constructors raise it to 224 for a crystal
+        /// preset.
         /// </summary>
         private uint PresetActualSize = 32 * 5;
 
@@ -143,6 +143,7 @@ namespace RalvoTia.Backend
             if (HasCrystal)
             {
                 Contents[0] = 12;
+                PresetActualSize = 32 * 7;
             }
         }
     }

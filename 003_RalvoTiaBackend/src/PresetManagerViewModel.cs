@@ -7,6 +7,8 @@ namespace RalvoTia.Backend
     {
         public ICommand SaveCurrentPresetCommand { get; }
         public ICommand OpenPresetFolderCommand { get; }
+        public ICommand AskDeletePresetCommand { get; }
+        public ICommand AskUploadPresetCommand { get; }
 
         /// <summary>
         /// A new collection is built on each read, so the list refreshes only when "Presets" is
@@ -16,8 +18,6 @@ namespace RalvoTia.Backend
 
         private readonly SavePresetViewModel savePresetVM;
         private ManagerPreset relatedPreset;
-        private readonly ICommand deleteCommand;
-        private readonly ICommand uploadCommand;
 
         public PresetManagerViewModel()
         {
@@ -27,8 +27,8 @@ namespace RalvoTia.Backend
             {
                 CustomWindowProvider.ModifyEditableVM(savePresetVM);
             });
-            uploadCommand = new BaseCommand(AskUploadPreset);
-            deleteCommand = new BaseCommand(AskDeletePreset);
+            AskUploadPresetCommand = new BaseCommand(AskUploadPreset);
+            AskDeletePresetCommand = new BaseCommand(AskDeletePreset);
             OpenPresetFolderCommand = new BaseCommand(o =>
             {
                 PresetManager.OpenPresetFolder();
