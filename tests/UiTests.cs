@@ -1,9 +1,11 @@
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Logging;
 using Avalonia.VisualTree;
+using System.Reflection;
 using QuaraLin;
 using RalvoTia.Backend;
 using Xunit;
@@ -82,18 +84,37 @@ namespace RalvoTia.Tests
             Saber.CurrentPresetNumber = 0;
         }
 
+        /// <summary>
+        /// A phone's host: it keeps the one view that App puts into MainView. Avalonia's reference
+        /// assembly lets no class implement the lifetime, so a proxy made at run time does.
+        /// </summary>
+        public class SingleViewHost : DispatchProxy
+        {
+            Control mainView;
+            protected override object Invoke(MethodInfo method, object[] args) => method.Name == "set_MainView" ? mainView = (Control)args[0] : mainView;
+        }
+
         [AvaloniaFact]
         public void MobileMenuOpensAPage()
         {
             SaberLink.Wire();
-            var vm = new MobileMainViewModel();
-            var window = new Window { Content = new MainMobileView { DataContext = vm } };
+            var host = DispatchProxy.Create<ISingleViewApplicationLifetime, SingleViewHost>();
+            // The headless platform has set the running App up already, and Avalonia allows no new
+            // lifetime after that.
+            var lifetime = typeof(Application).GetField("_applicationLifetime", BindingFlags.Instance | BindingFlags.NonPublic);
+            var headless = lifetime.GetValue(Application.Current);
+            lifetime.SetValue(Application.Current, host);
+            Application.Current.OnFrameworkInitializationCompleted();
+            lifetime.SetValue(Application.Current, headless);
+            var window = new Window { Content = host.MainView };
             window.Show();
             Dispatcher();
 
-            vm.OpenPageCommand.Execute("3");
+            var clashes = window.GetVisualDescendants().OfType<MenuButton>().First(b => "3".Equals(b.CommandParameter));
+            clashes.Command.Execute(clashes.CommandParameter);
             Dispatcher();
 
+            Assert.IsType<MainMobileView>(host.MainView);
             Assert.Contains(window.GetVisualDescendants(), v => v is ClashPage);
         }
 
