@@ -141,8 +141,9 @@ namespace RalvoTia.Tests
             advanced.ActivationThreshold = 46;
 
             var swing = page.StaticVM.SoundSetVM.AvailableSounds[0].Source.ID;
-            await PollUntil(() => Bytes(saber, 160, 4, 7, 113, 115, 116).SequenceEqual(new[] { hum.ID, 2, 1, 1, swing })
-                && Bytes(saber, 160, 135, 136, 137, 138, 139, 140, 141, 142, 143, 144, 145, 146).SequenceEqual(new[] { 35, 36, 37, 38, 1, 40, 41, 0, 1, 44, 45, 46 }));
+            await PollUntil(() => saber.Count("write preset 1 offset 146") == 1);
+            Assert.Equal(new[] { hum.ID, 2, 1, 1, swing }, Bytes(saber, 160, 4, 7, 113, 115, 116));
+            Assert.Equal(new[] { 35, 36, 37, 38, 1, 40, 41, 0, 1, 44, 45, 46 }, Bytes(saber, 160, 135, 136, 137, 138, 139, 140, 141, 142, 143, 144, 145, 146));
             Assert.Equal(1, saber.Count($"reload hum (hum {hum.ID})"));
         }
 
@@ -201,7 +202,8 @@ namespace RalvoTia.Tests
             timings.DoublePressTime = 40;
             timings.ConfirmCommand.Execute(null);
 
-            await PollUntil(() => Bytes(saber, 960, 7, 9, 8).SequenceEqual(new[] { 60, 150, 40 }));
+            await PollUntil(() => saber.Count("write general settings") >= 3);
+            Assert.Equal(new[] { 60, 150, 40 }, Bytes(saber, 960, 7, 9, 8));
             Assert.Equal(3, saber.Count("write general settings"));
         }
 
@@ -239,7 +241,8 @@ namespace RalvoTia.Tests
             page.DoublePresetEnabled = 1;
             page.PresetInSecondSlot = 4;
 
-            await PollUntil(() => Bytes(saber, 960, 12, 10, 13).SequenceEqual(new[] { 3, 1, 4 }));
+            await PollUntil(() => saber.Count("write general settings offset 13") == 1);
+            Assert.Equal(new[] { 3, 1, 4 }, Bytes(saber, 960, 12, 10, 13));
             Assert.Equal(1, saber.Count("switch to preset 2"));
             Assert.Equal(2, saber.Memory[SaberStandIn.CurrentPreset]);
             Assert.Equal(2, vm.SelectedPresetNumber);
