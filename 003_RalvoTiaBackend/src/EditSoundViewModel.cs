@@ -15,7 +15,7 @@ namespace RalvoTia.Backend
         public EditSoundViewModel(ObservableSound sound)
         {
             originalSoundVM = sound;
-            newSoundVM = new ObservableSound(new Sound(sound.Source));
+            newSoundVM = new ObservableSound(new Sound(sound.Source), sound.FlashEvent);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace RalvoTia.Backend
             Name = name;
             Help = help;
             CanPlay = canPlay;
-            SoundSetVM = new SoundSetViewModel(flash.Sounds, sounds);
+            SoundSetVM = new SoundSetViewModel(flash.Sounds, sounds, flash);
             Colours = flash.Flash.Colours.Select(c => new ColourViewModel(c)).ToArray();
         }
     }

@@ -13,6 +13,11 @@ namespace RalvoTia.Backend
         public ICommand PlayCommand { get; }
         public ColourViewModel[] Colours { get; }
 
+        /// <summary>
+        /// The flash event (clash, deflect or tackle) the sound plays for; null for other sounds.
+        /// </summary>
+        public FlashSetting FlashEvent { get; }
+
         public int Volume
         {
             get => Source.Volume;
@@ -41,11 +46,23 @@ namespace RalvoTia.Backend
             }
         }
 
-        public ObservableSound(Sound sound)
+        public ObservableSound(Sound sound, FlashSetting flashEvent = null)
         {
             Source = sound;
-            PlayCommand = new BaseCommand((o) => Saber.PlaySound(Source));
+            FlashEvent = flashEvent;
+            PlayCommand = new BaseCommand((o) => Play());
             Colours = Source.Flash.Colours.Select(c => new ColourViewModel(c)).ToArray();
+        }
+
+        /// <summary>
+        /// A sound of a flash event also shows the flash the saber shows with it: the sound's own in
+        /// adaptive mode, the event's one flash in static mode.
+        /// </summary>
+        private void Play()
+        {
+            Saber.PlaySound(Source);
+            if (FlashEvent != null)
+                Saber.PreviewFlash((FlashMode)FlashEvent.Type.Value == FlashMode.Animate ? Source.Flash : FlashEvent.Flash);
         }
 
         public override string ToString() => Name;

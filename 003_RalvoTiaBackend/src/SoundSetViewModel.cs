@@ -30,10 +30,10 @@ namespace RalvoTia.Backend
             private set { editSoundVM = value; OnPropertyChanged(); }
         }
 
-        public SoundSetViewModel(SoundSetSetting setting, List<Sound> sounds)
+        public SoundSetViewModel(SoundSetSetting setting, List<Sound> sounds, FlashSetting flashEvent = null)
         {
             source = setting;
-            AvailableSounds = sounds.Select(s => new ObservableSound(s)).ToList();
+            AvailableSounds = sounds.Select(s => new ObservableSound(s, flashEvent)).ToList();
             AddSoundCommand = new BaseCommand(AddSound);
             RemoveSoundCommand = new BaseCommand(RemoveSound);
             EditSoundCommand = new BaseCommand(EditSound);
