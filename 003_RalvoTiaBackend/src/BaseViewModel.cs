@@ -31,7 +31,7 @@ namespace RalvoTia.Backend
             }
         }
 
-        public void Refresh()
+        public virtual void Refresh()
         {
             foreach (var prop in this.GetType().GetProperties())
             {

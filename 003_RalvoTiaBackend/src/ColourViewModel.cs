@@ -78,6 +78,11 @@ namespace RalvoTia.Backend
             return new byte[] { (byte)R, (byte)G, (byte)B, (byte)W };
         }
 
+        /// <summary>
+        /// A colour changed in its setting, not through this view model, is shown again.
+        /// </summary>
+        public override void Refresh() => Changed(false);
+
         private void Changed(bool manually)
         {
             // One channel may scale the others down, so every property is announced.
