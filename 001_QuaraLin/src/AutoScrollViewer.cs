@@ -26,6 +26,8 @@ namespace QuaraLin
         /// </summary>
         public static void AutoScroll()
         {
+            // A row just added is laid out first, so the end is the new one.
+            lastViewer?.UpdateLayout();
             lastViewer?.ScrollToEnd();
         }
     }

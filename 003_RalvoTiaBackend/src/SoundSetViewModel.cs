@@ -59,6 +59,7 @@ namespace RalvoTia.Backend
             source.SoundIDs[source.UsedCount.Value].Value = (byte)AvailableSounds[0].Source.ID;
             source.UsedCount.Value++;
             LoadSounds();
+            CustomWindowProvider.AutoScrollToEnd();
         }
 
         private void RemoveSound(object obj)
