@@ -68,6 +68,7 @@ namespace RalvoTia.Tests
 
             Assert.False(File.Exists(folder + "old.ssprst"));
             Assert.Equal(0, window.GetVisualDescendants().OfType<ItemsControl>().Single(i => i.Name == "List").ItemCount);
+            window.Close();
         }
     }
 }

@@ -39,6 +39,7 @@ namespace RalvoTia.Tests
             Assert.Equal(new[] { "300", "1" }, rows.Take(2).Select(Shown));
             Assert.Equal(new byte[] { 30, 1 }, saber.Memory.Skip(AutomaticTurnOff).Take(2));
             Assert.Equal(1, saber.Count("write general settings offset 24, 1 bytes"));
+            window.Close();
         }
 
         static string Shown(ValueControlPack row) => row.GetVisualDescendants().OfType<TextBlock>().Single().Text;

@@ -77,6 +77,7 @@ namespace RalvoTia.Tests
 
             Assert.True(viewer.Offset.Y > 0);
             Assert.Equal(viewer.Extent.Height - viewer.Viewport.Height, viewer.Offset.Y);
+            window.Close();
         }
     }
 }

@@ -82,6 +82,8 @@ namespace RalvoTia.Tests
             window.MouseUp(point, Avalonia.Input.MouseButton.Left);
             Assert.Equal(1, vm.SelectedPresetNumber);
             Saber.CurrentPresetNumber = 0;
+            // Later tests change the saber off the UI thread; a view left open would take those changes.
+            window.Close();
         }
 
         /// <summary>
@@ -116,6 +118,7 @@ namespace RalvoTia.Tests
 
             Assert.IsType<MainMobileView>(host.MainView);
             Assert.Contains(window.GetVisualDescendants(), v => v is ClashPage);
+            window.Close();
         }
 
         internal static void Dispatcher()
