@@ -96,6 +96,7 @@ namespace RalvoTia.Backend
 
         public bool TackleDoubleButtonEnabled
         {
+            get => tackleDoubleButtonEnabled;
             set { tackleDoubleButtonEnabled = value; OnPropertyChanged(); }
         }
 

@@ -17,6 +17,7 @@ namespace RalvoTia.Backend
 
         public int CompletionPercent
         {
+            get => completionPercent;
             set { completionPercent = value; OnPropertyChanged(); }
         }
 

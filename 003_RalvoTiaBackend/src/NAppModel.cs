@@ -35,7 +35,7 @@ namespace RalvoTia.Backend
         /// <summary>
         /// The command wraps SetLanguage, so its parameter goes through the same "en"/"pl" check.
         /// </summary>
-        public System.Windows.Input.ICommand SetLanguageCommand { private get; set; }
+        public System.Windows.Input.ICommand SetLanguageCommand { get; set; }
 
         public bool ShowTooltips
         {
