@@ -1,4 +1,6 @@
 using System.Reflection;
+using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
 using QuaraLin;
 using RalvoTia.Backend;
 using Xunit;
@@ -112,7 +114,30 @@ namespace RalvoTia.Tests
             Assert.Equal(vm.AppModel.LoadingFailedMessage, ((ConnectionViewModel)vm.OverlayVM).ProgressMessage);
         }
 
-        [Theory]
+        [Fact]
+        public async Task UnknownFirmwareEndsInTheFailureMessage()
+        {
+            using var saber = new SaberStandIn(Memory(160, 6));
+            var vm = StartProgram();
+            // The saber answers the identification request (0x79) with bytes no firmware sends.
+            var (write, read) = (Saber.Interaction.WriteArray, Saber.Interaction.GetArray);
+            var asked = false;
+            Saber.Interaction.WriteArray = (array, offset) => { asked = array.SequenceEqual(new byte[] { 0x79 }); write(array, offset); };
+            Saber.Interaction.GetArray = amount => { var reply = read(amount); return asked ? new byte[] { 1, 2, 3, 4 } : reply; };
+            try
+            {
+                saber.Start("3.0");
+                await PollUntil(() => (vm.OverlayVM as ConnectionViewModel)?.Status == 2);
+            }
+            finally
+            {
+                (Saber.Interaction.WriteArray, Saber.Interaction.GetArray) = (write, read);
+            }
+
+            Assert.Equal(0, saber.Count("read preset"));
+        }
+
+        [AvaloniaTheory]
         [InlineData(true, true, true)]
         [InlineData(true, false, false)]
         [InlineData(false, false, false)]
@@ -129,6 +154,8 @@ namespace RalvoTia.Tests
             Assert.Equal(vm.AppModel.NewSoundFontRequiredMessage, ((QuestionViewModel)vm.OverlayVM).Message);
             vm.OverlayVM.ConfirmCommand.Execute(null);
             var restore = Assert.IsType<RestoreFactorySettingsViewModel>(vm.OverlayVM);
+            var offThread = 0;
+            restore.PropertyChanged += (s, e) => { if (!Dispatcher.UIThread.CheckAccess()) offThread++; };
 
             if (!confirm)
             {
@@ -145,8 +172,10 @@ namespace RalvoTia.Tests
             await PollUntil(() => saber.Count("reset") == 1 && loads() == 2, 120);
 
             var memory = saber.Memory;
-            // Progress reports arrive on the thread pool here, in no set order.
+            // Progress reports arrive on the UI thread, before the done message.
             Assert.True(restore.CompletionPercent > 0);
+            Assert.Equal(0, offThread);
+            Assert.Equal(vm.AppModel.DoneMessage, restore.ProgressMessage);
             Assert.Equal(10, memory[991]);
             Assert.All(memory.Skip(992).Take(32), b => Assert.Equal(resetStatistics ? 0 : 0xAA, b));
             var table = new SoundFont().GetCurrentSoundTable();

@@ -82,7 +82,8 @@ namespace RalvoTia.Backend
             {
                 // The upload runs on a worker thread; Progress<T> posts reports to the context
                 // captured when it was created, here the calling one.
-                await Task.Run(() => Saber.UploadFactorySettings(new Progress<double>(ReportProgress), ResetStatistics, UploadSamples));
+                var progress = new Progress<double>(ReportProgress);
+                await Task.Run(() => Saber.UploadFactorySettings(progress, ResetStatistics, UploadSamples));
                 ProgressMessage = AppModel.DoneMessage;
             }
             else

@@ -350,8 +350,7 @@ namespace RalvoTia.Backend
             if (Version == "2.1")
             {
                 SoundFont.SetVersion("LR");
-                // presetSize sets PresetCount and HasCrystal for the rest of the session; for
-                // "Unsupported" it keeps its previous value.
+                // presetSize sets PresetCount and HasCrystal for the rest of the session.
                 presetSize = 32 * 5;
             }
             if (Version == "3.0")
@@ -364,7 +363,7 @@ namespace RalvoTia.Backend
                 SoundFont.SetVersion("HR");
                 presetSize = 32 * 7;
             }
-            if (Version == "error")
+            if (Version == "error" || Version == "Unsupported")
             {
                 return false;
             }
