@@ -50,6 +50,21 @@ namespace RalvoTia.Tests
             Assert.Equal(file.Skip(98 * 256).Take(4096), memory.Skip(SaberStandIn.Flash + 147456 + 2 * 4096).Take(4096));
         }
 
+        [Fact]
+        public async Task CrystalPresetWritesNothingToASaberWithoutCrystal()
+        {
+            using var saber = new SaberStandIn(Memory(160, 6));
+            var folder = PresetsFolder();
+            await Connect(saber, "3.0");
+            var file = Enumerable.Repeat((byte)7, 98 * 256 + 4096).ToArray();
+            file[0] = 12;
+
+            Assert.Throws<Exception>(() => Saber.UploadManagerPreset(new ManagerPreset(file, "crystal", folder + "crystal.ssprst")));
+            // A read answers after every earlier write is stored; no flash was written.
+            Saber.Interaction.GetCurrentPresetNumber();
+            Assert.Equal(SaberStandIn.Flash, saber.Memory.Length);
+        }
+
         [AvaloniaFact]
         public void DeletedFileLeavesTheList()
         {

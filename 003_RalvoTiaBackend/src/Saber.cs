@@ -542,16 +542,16 @@ namespace RalvoTia.Backend
 
         public static void UploadManagerPreset(ManagerPreset mp)
         {
-            // Flash is written before the EEPROM, and a crystal mismatch throws after the blade
-            // pulse and sound table have already been written.
+            // Flash is written before the EEPROM; a crystal mismatch throws before anything is
+            // written.
+            if (mp.HasCrystal && !HasCrystal)
+            {
+                throw new Exception("Tried to write crystal preset to non crystal saber");
+            }
             WritePulse(CurrentPreset.BladeIllumination, mp.PulseEffectContents);
             UploadSoundTable(mp.SoundTable);
             if (mp.HasCrystal)
             {
-                if(!HasCrystal)
-                {
-                    throw new Exception("Tried to write crystal preset to non crystal saber");
-                }
                 WritePulse(CurrentPreset.CrystalOn.Illumination, mp.CrystlaOnPulseEffectContents);
                 WritePulse(CurrentPreset.CrystalOff.Illumination, mp.CrystalOffPulseEffectContents);
             }
