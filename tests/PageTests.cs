@@ -175,6 +175,21 @@ namespace RalvoTia.Tests
         }
 
         [Fact]
+        public async Task ClashFlashLoadedWholeUploadsItsColours()
+        {
+            using var saber = new SaberStandIn(Memory(160, 6));
+            await Connect(saber, "3.0");
+            var record = new byte[] { 9, 9, 9, 9, 9, 1, 2, 3, 4, 5, 6, 7, 8, 10, 11, 12, 13 };
+
+            Saber.CurrentPreset.Clash.Flash.FromFlashByteArray(record);
+            Saber.CurrentPreset.Clash.Flash.Upload();
+
+            // The clash flash sits at 33: timing, then colours at 38, 42 and 46.
+            await PollUntil(() => saber.Count("write preset 1 offset 46") == 1);
+            Assert.Equal(record, saber.Memory.Skip(160 + 33).Take(17));
+        }
+
+        [Fact]
         public async Task ButtonPageKeepsItsOffPressRulesAndConfirmsTimings()
         {
             using var saber = new SaberStandIn(Memory(160, 6));

@@ -555,6 +555,14 @@ namespace RalvoTia.Backend
                 c.FromPresetByteArray(src);
         }
 
+        public override void Upload()
+        {
+            // Colours sit in a list rather than properties, so the base call skips them.
+            base.Upload();
+            foreach (var c in Colours)
+                c.Upload();
+        }
+
         public void FromFlashByteArray(byte[] src)
         {
             // Puts a bare 17-byte flash record at Position in a padded buffer so the preset-offset
