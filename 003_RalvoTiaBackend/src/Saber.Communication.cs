@@ -285,7 +285,7 @@ namespace RalvoTia.Backend
             {
                 result = await Task.Run(() =>
                 {
-                    Task.Delay(500);
+                    Task.Delay(500).Wait();
                     return Saber.LoadSaberData(progress);
                 });
                 if (result)
