@@ -50,6 +50,17 @@ namespace RalvoTia.Tests
             Assert.Equal(file.Skip(98 * 256).Take(4096), memory.Skip(SaberStandIn.Flash + 147456 + 2 * 4096).Take(4096));
         }
 
+        [Fact]
+        public void LongMultiByteCommentLeavesTheImage()
+        {
+            var folder = PresetsFolder();
+            var preset = new Preset();
+
+            PresetManager.AddPreset(new ManagerPreset(preset, "polish", new string('ł', 200)));
+
+            Assert.Equal(preset.ToEepromContents().Take(160), File.ReadAllBytes(folder + "polish.ssprst").Skip(256).Take(160));
+        }
+
         [AvaloniaFact]
         public void DeletedFileLeavesTheList()
         {

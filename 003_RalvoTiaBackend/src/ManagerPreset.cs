@@ -96,14 +96,14 @@ namespace RalvoTia.Backend
             {
                 PresetActualSize = 32 * 7;
             }
-            // Comment is null-terminated within bytes 1..200; if no zero is found, commentEnd
-            // stays 0 and the comment is empty.
-            int commentEnd = 0;
+            // Comment is null-terminated within bytes 1..200; if no zero is found, the comment
+            // fills all 200 bytes.
+            int commentEnd = 200;
             for (int i = 1; i < 201; i++)
             {
                 if (input[i] == 0)
                 {
-                    // commentEnd is i - 1, so the byte just before the terminator is left out; a
+                    // commentEnd is i - 1, the count of bytes from 1 up to the terminator; a
                     // terminator at 1 gives a length of 0.
                     commentEnd = i - 1;
                     break;
@@ -125,9 +125,9 @@ namespace RalvoTia.Backend
             new PulseViewModel(input.CrystalOn.Illumination).GenerateFlashContents().CopyTo(Contents, 34 * 256);
             new PulseViewModel(input.CrystalOff.Illumination).GenerateFlashContents().CopyTo(Contents, 66 * 256);
             input.SoundFont.BaseSoundTable.CopyTo(Contents, 98 * 256);
-            // Comments longer than 200 characters are not written, but Comment still keeps the
+            // Comments longer than 200 bytes are not written, but Comment still keeps the
             // full text.
-            if (comment != null && comment != "" && comment.Length <= 200)
+            if (comment != null && comment != "" && Encoding.UTF8.GetByteCount(comment) <= 200)
             {
                 byte[] commentContents = Encoding.UTF8.GetBytes(comment);
                 for (int i = 0; i < commentContents.Length; i++)
