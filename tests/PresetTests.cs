@@ -61,6 +61,16 @@ namespace RalvoTia.Tests
             Assert.Equal(preset.ToEepromContents().Take(160), File.ReadAllBytes(folder + "polish.ssprst").Skip(256).Take(160));
         }
 
+        [Fact]
+        public void NameWithSlashSavesInTheFolder()
+        {
+            var folder = PresetsFolder();
+
+            PresetManager.AddPreset(new ManagerPreset(new Preset(), "AC/DC", ""));
+
+            Assert.True(File.Exists(folder + "AC_DC.ssprst"));
+        }
+
         [AvaloniaFact]
         public void DeletedFileLeavesTheList()
         {

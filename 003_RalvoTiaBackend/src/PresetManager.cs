@@ -58,8 +58,9 @@ namespace RalvoTia.Backend
 
         public static string MakePath(ManagerPreset preset)
         {
-            // Plain concatenation, so PresetFolderPath has to end with a separator.
-            return PresetFolderPath + preset.Name + ".ssprst";
+            // Plain concatenation, so PresetFolderPath has to end with a separator. Characters a
+            // file name cannot hold, "/" among them, become "_", so the file stays in the folder.
+            return PresetFolderPath + string.Join("_", preset.Name.Split(Path.GetInvalidFileNameChars())) + ".ssprst";
         }
 
         public static void RemovePreset(ManagerPreset preset)
@@ -72,6 +73,7 @@ namespace RalvoTia.Backend
         public static void AddPreset(ManagerPreset preset)
         {
             File.WriteAllBytes(preset.Path, preset.Contents);
+            AvailablePresets.RemoveAll(p => p.Path == preset.Path);
             AvailablePresets.Add(preset);
         }
 

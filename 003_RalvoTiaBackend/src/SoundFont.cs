@@ -243,7 +243,7 @@ namespace RalvoTia.Backend
                     // resources that collapse to the same name make SortedList.Add throw.
                     var name = resourceName.Replace(soundfontDir, "").Replace(".raw", "").Replace("%20", " ").Replace("i", "");
                     var samples = new System.IO.MemoryStream();
-                    var stream = assembly.GetManifestResourceStream(resourceName);
+                    using var stream = assembly.GetManifestResourceStream(resourceName);
                     stream?.CopyTo(samples);
                     // Lengths that are not a multiple of 480 are only traced. The trailing partial
                     // buffer is then left out of BufferCount.
