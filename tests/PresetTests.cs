@@ -65,6 +65,27 @@ namespace RalvoTia.Tests
             Assert.Equal(SaberStandIn.Flash, saber.Memory.Length);
         }
 
+        [Fact]
+        public void LongMultiByteCommentLeavesTheImage()
+        {
+            var folder = PresetsFolder();
+            var preset = new Preset();
+
+            PresetManager.AddPreset(new ManagerPreset(preset, "polish", new string('ł', 200)));
+
+            Assert.Equal(preset.ToEepromContents().Take(160), File.ReadAllBytes(folder + "polish.ssprst").Skip(256).Take(160));
+        }
+
+        [Fact]
+        public void NameWithSlashSavesInTheFolder()
+        {
+            var folder = PresetsFolder();
+
+            PresetManager.AddPreset(new ManagerPreset(new Preset(), "AC/DC", ""));
+
+            Assert.True(File.Exists(folder + "AC_DC.ssprst"));
+        }
+
         [AvaloniaFact]
         public void DeletedFileLeavesTheList()
         {
