@@ -121,6 +121,35 @@ namespace RalvoTia.Tests
             window.Close();
         }
 
+        [AvaloniaFact]
+        public void StatisticsBarsFollowNewHighestValuesAndWidth()
+        {
+            // Swings 5 of deflects 8; red 50 s of white 100 s.
+            var stats = new byte[38];
+            (stats[0], stats[6], stats[14], stats[26]) = (5, 8, 50, 100);
+            Saber.Statistics.FromByteArray(stats);
+            var page = new StatisticsPage { DataContext = new StatisticsPageViewModel() };
+            var window = new Window { Width = 450, Height = 740, Content = page };
+            window.Show();
+            Dispatcher();
+            var swings = page.GetVisualDescendants().OfType<GraphBarHorizontal>().ElementAt(1);
+            var red = page.GetVisualDescendants().OfType<GraphBarVertical>().First();
+
+            // A reconnect gives the shown page a new view model: deflects 20, white 200 s.
+            (stats[6], stats[26]) = (20, 200);
+            Saber.Statistics.FromByteArray(stats);
+            page.DataContext = new StatisticsPageViewModel();
+            Dispatcher();
+            Assert.Equal(red.Bounds.Height * 50 / 200, red.GetValue(GraphBarVertical.BarHeightProperty), 3);
+            Assert.Equal(swings.Bounds.Width * 0.8 * 5 / 20, swings.GetValue(GraphBarHorizontal.BarWidthProperty), 3);
+            window.Width = 600;
+            Dispatcher();
+            Assert.Equal(swings.Bounds.Width * 0.8 * 5 / 20, swings.GetValue(GraphBarHorizontal.BarWidthProperty), 3);
+            // Later tests update the statistics off the UI thread.
+            page.DataContext = null;
+            window.Close();
+        }
+
         internal static void Dispatcher()
         {
             Avalonia.Threading.Dispatcher.UIThread.RunJobs();

@@ -18,6 +18,8 @@ namespace QuaraLin
         static GraphBarHorizontal()
         {
             AbsoluteValueProperty.Changed.AddClassHandler<GraphBarHorizontal>(ValueChanged);
+            AllValuesProperty.Changed.AddClassHandler<GraphBarHorizontal>(ValueChanged);
+            BoundsProperty.Changed.AddClassHandler<GraphBarHorizontal>(ValueChanged);
         }
 
         /// <summary>

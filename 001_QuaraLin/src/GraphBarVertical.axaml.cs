@@ -17,6 +17,8 @@ namespace QuaraLin
         static GraphBarVertical()
         {
             AbsoluteValueProperty.Changed.AddClassHandler<GraphBarVertical>(ValueChanged);
+            AllValuesProperty.Changed.AddClassHandler<GraphBarVertical>(ValueChanged);
+            BoundsProperty.Changed.AddClassHandler<GraphBarVertical>(ValueChanged);
         }
 
         /// <summary>
