@@ -150,6 +150,12 @@ namespace RalvoTia.Tests
             window.Close();
         }
 
+        [Fact]
+        public void HexToBrushConverterTurnsNoStringIntoNull()
+        {
+            Assert.Null(new HexToBrushConverter().Convert(null, typeof(Avalonia.Media.IBrush), null, System.Globalization.CultureInfo.InvariantCulture));
+        }
+
         internal static void Dispatcher()
         {
             Avalonia.Threading.Dispatcher.UIThread.RunJobs();

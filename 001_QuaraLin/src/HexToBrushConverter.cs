@@ -11,7 +11,7 @@ namespace QuaraLin
         {
             // Accepts any string Color.Parse understands, such as "#FF0000"; a non-string input
             // becomes null.
-            return new SolidColorBrush(Color.Parse(e as string));
+            return e is string hex ? new SolidColorBrush(Color.Parse(hex)) : null;
         }
 
         public object ConvertBack(object e, Type o, object s, CultureInfo @as)
