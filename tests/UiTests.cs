@@ -4,6 +4,7 @@ using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Logging;
+using Avalonia.LogicalTree;
 using Avalonia.VisualTree;
 using System.Reflection;
 using QuaraLin;
@@ -148,6 +149,13 @@ namespace RalvoTia.Tests
             // Later tests update the statistics off the UI thread.
             page.DataContext = null;
             window.Close();
+        }
+
+        [AvaloniaFact]
+        public void PresetSelectorNumbersButtonsPastSix()
+        {
+            var selector = new PresetSelector { [PresetSelector.MaxCountProperty] = 7 };
+            Assert.Equal("7", selector.GetLogicalDescendants().OfType<LHRadioPanel>().Last().Content);
         }
 
         [Fact]

@@ -68,7 +68,8 @@ namespace QuaraLin
 
         private LHRadioPanel GenerateRadioButton(int i)
         {
-            // Labels exist for indices 0 to 5 only, matching the six-button limit in ArrangeCore.
+            // Numerals exist for indices 0 to 5, the six buttons ArrangeCore lays out; later ones show
+            // their number.
             string[] Numerals = new string[] { "I", "II", "III", "IV", "V", "VI" };
 
             // Every button binds to this control's Value and carries its zero-based index as ID. A
@@ -77,7 +78,7 @@ namespace QuaraLin
             {
                 ID = i,
                 [!!LHRadioPanel.ValueProperty] = this[!!ValueProperty],
-                Content = Numerals[i],
+                Content = i < Numerals.Length ? Numerals[i] : (i + 1).ToString(),
                 Height = ButtonSize,
                 Width = ButtonSize,
                 CornerRadius = new CornerRadius(ButtonSize / 2)
