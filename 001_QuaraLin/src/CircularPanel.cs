@@ -16,7 +16,7 @@ public class CircularPanel : Panel
             // Children are measured unconstrained so each is placed at its natural size.
             control.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
         }
-        return base.MeasureOverride(availableSize);
+        return base.MeasureOverride(new Size(double.PositiveInfinity, double.PositiveInfinity));
     }
     protected override Size ArrangeOverride(Size e)
     {

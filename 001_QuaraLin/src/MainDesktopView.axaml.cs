@@ -58,10 +58,10 @@ public partial class MainDesktopView : Window
 
         PointerPoint currentPoint = e.GetCurrentPoint(this);
         // Both points are taken relative to this window, so the delta is how far the pointer has
-        // moved since the press; adding it to Position keeps the press point under the cursor.
-        // Casting to int truncates fractions.
-        Position = new PixelPoint(Position.X + (int)(currentPoint.Position.X - _originalPoint.Position.X),
-            Position.Y + (int)(currentPoint.Position.Y - _originalPoint.Position.Y));
+        // moved since the press; scaled to desktop pixels and added to Position, it keeps the
+        // press point under the cursor. Casting to int truncates fractions.
+        Position = new PixelPoint(Position.X + (int)((currentPoint.Position.X - _originalPoint.Position.X) * DesktopScaling),
+            Position.Y + (int)((currentPoint.Position.Y - _originalPoint.Position.Y) * DesktopScaling));
     }
 
     private void MainWindow_PointerPressed(object sender, PointerPressedEventArgs e)

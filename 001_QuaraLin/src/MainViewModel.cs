@@ -129,7 +129,7 @@ namespace QuaraLin
             {
                 // Keeps the preset bar in step with the setting without waiting for the next
                 // hamburger toggle.
-                IsPresetOpen = IsHamburgerOpen && ShowQuickPreset;
+                IsPresetOpen = IsHamburgerOpen && ShowQuickPreset && !(CurrentPageVM is StatisticsPageViewModel) && !(CurrentPageVM is PresetPageViewModel);
             };
 
 
