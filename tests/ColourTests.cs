@@ -37,5 +37,30 @@ namespace RalvoTia.Tests
                 Assert.True(Math.Abs(shown.Red - picked.R) <= 6 && Math.Abs(shown.Green - picked.G) <= 6 && Math.Abs(shown.Blue - picked.B) <= 6, $"{local}: shown {shown}, picked {picked}");
             }
         }
+
+        [AvaloniaFact]
+        public void WheelDrawnAtTheAssetsSizeAfterTheWindowShrankPicksTheAssetsPixels()
+        {
+            var asset = new Uri("avares://QuaraLin/Assets/bigwheel300x300.png");
+            var picker = new ImageColourPicker { Source = new Bitmap(AssetLoader.Open(asset)) };
+            var window = new Window { Width = 40, Height = 40, Content = picker };
+            window.Show();
+            UiTests.Dispatcher();
+            window.Width = window.Height = 300;
+            UiTests.Dispatcher();
+            Assert.Equal(300, picker.Bounds.Height);
+
+            // Drawn unscaled, the pick is the asset's own pixel, not one of a copy blurred by the
+            // small size.
+            var wheel = SKBitmap.Decode(AssetLoader.Open(asset));
+            foreach (var local in new[] { new Point(150, 150), new Point(225, 29) })
+            {
+                window.MouseDown(local, MouseButton.Left);
+                window.MouseUp(local, MouseButton.Left);
+                var shown = wheel.GetPixel((int)local.X, (int)local.Y);
+                Assert.Equal(Color.FromRgb(shown.Red, shown.Green, shown.Blue), picker.GetValue(ImageColourPicker.CurrentColorProperty));
+            }
+            window.Close();
+        }
     }
 }

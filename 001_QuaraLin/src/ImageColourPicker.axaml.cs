@@ -37,6 +37,7 @@ namespace QuaraLin
             }
         }
 
+        private SKBitmap wheelBitmap;
         private SKBitmap backgroundBitmap;
 
         /// <summary>
@@ -47,15 +48,16 @@ namespace QuaraLin
         {
             int size = (int)Math.Round(Math.Min(e.Width, e.Height)) - IntMargin;
 
-            if (backgroundBitmap == null)
+            if (wheelBitmap == null)
             {
-                // The wheel asset is decoded once and reused; later arranges only resize it.
-                backgroundBitmap = SKBitmap.Decode(AssetLoader.Open(new Uri("avares://QuaraLin/Assets/bigwheel300x300.png")));
+                // The wheel asset is decoded once and kept; arranges at another size resize it.
+                wheelBitmap = SKBitmap.Decode(AssetLoader.Open(new Uri("avares://QuaraLin/Assets/bigwheel300x300.png")));
             }
-            if (backgroundBitmap.Width != size)
+            if (backgroundBitmap?.Width != size)
             {
-                // Each resize starts from the last resized bitmap, not the original asset.
-                backgroundBitmap = backgroundBitmap.Resize(new SKSizeI(size, size), SKFilterQuality.High);
+                // Each resize starts from the original asset, and the previous copy is released.
+                backgroundBitmap?.Dispose();
+                backgroundBitmap = wheelBitmap.Resize(new SKSizeI(size, size), SKFilterQuality.High);
             }
             Width = Height = size;
 
