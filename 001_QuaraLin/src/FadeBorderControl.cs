@@ -16,17 +16,18 @@ namespace QuaraLin
         private static void TagChanged(FadeBorderControl arg1, AvaloniaPropertyChangedEventArgs arg2)
         {
             // Any other Tag value leaves the last brush and colour in place.
+            if (arg2.OldValue is FadeViewModel old)
+            {
+                // The previous view model (or the one left when the control is removed, which
+                // clears the bound Tag) no longer updates this control.
+                old.MainColourVM.OnColourChanged -= arg1.SetColour;
+            }
             if (arg2.NewValue is FadeViewModel fade)
             {
                 arg1.baseColourVM = fade.MainColourVM;
                 arg1.direction = fade.IsFadeIn ? 1 : -1;
                 arg1.SetColour();
-                // Subscribes on every Tag change and never unsubscribes, so a previous view model
-                // keeps updating this control.
-                fade.MainColourVM.OnColourChanged += () =>
-                {
-                    arg1.SetColour();
-                };
+                fade.MainColourVM.OnColourChanged += arg1.SetColour;
             }
         }
         void SetColour()
