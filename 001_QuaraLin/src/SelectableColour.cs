@@ -20,7 +20,15 @@ namespace QuaraLin
         }
 
         private static void DataContext_Changed(SelectableColour arg1, AvaloniaPropertyChangedEventArgs arg2)
-            => arg1.ColourVmSetup();
+        {
+            // The previous view model (or the one left when the control is removed, which clears
+            // the inherited DataContext) no longer repaints this control.
+            if (arg2.OldValue is ColourViewModel old)
+            {
+                old.OnColourChanged -= arg1.SetBackground;
+            }
+            arg1.ColourVmSetup();
+        }
 
         private void ColourVmSetup()
         {
