@@ -33,15 +33,14 @@ public class VerticalSlidingOverlay : ContentControl
     private static void ContentChanged(VerticalSlidingOverlay sender, AvaloniaPropertyChangedEventArgs arg2)
     {
         // Editable content opens the panel and closes it when editing ends; any other content,
-        // including null, closes it.
+        // including null, closes it. A replaced model no longer closes it.
+        if (arg2.OldValue is EditableViewModel old)
+        {
+            old.OnEditFinished -= sender.EditFinished;
+        }
         if (arg2.NewValue is EditableViewModel model)
         {
-            // A handler is added on every assignment and is never removed, so the model keeps this
-            // overlay reachable.
-            model.OnEditFinished += (_) =>
-            {
-                sender.IsExpanded = false;
-            };
+            model.OnEditFinished += sender.EditFinished;
             sender.IsExpanded = true;
         }
         else
@@ -82,6 +81,11 @@ public class VerticalSlidingOverlay : ContentControl
     #endregion
 
     #region private methods
+    private void EditFinished(object result)
+    {
+        IsExpanded = false;
+    }
+
     private void SetMargin()
     {
         if (IsExpanded)
