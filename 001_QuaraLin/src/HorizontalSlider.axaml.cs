@@ -90,8 +90,7 @@ namespace QuaraLin
         private Canvas? canvas;
 
         /// <summary>
-        /// Handlers are added each time the template is applied, so a reapplied template adds them
-        /// again.
+        /// Handlers are removed before they are added, so a reapplied template leaves one of each.
         /// </summary>
         protected override void OnApplyTemplate(TemplateAppliedEventArgs e)
         {
@@ -100,6 +99,8 @@ namespace QuaraLin
             rightBorder = e.NameScope.Find<Border>("RightLine");
             thumb = e.NameScope.Find<RoundedBorder>("Thumb");
             canvas = e.NameScope.Find<Canvas>("Canvas");
+            PointerPressed -= HorizontalSlider_PointerPressed;
+            PointerMoved -= HorizontalSlider_PointerMoved;
             PointerPressed += HorizontalSlider_PointerPressed;
             PointerMoved += HorizontalSlider_PointerMoved;
         }
