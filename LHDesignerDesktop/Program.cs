@@ -52,7 +52,7 @@ internal class Program
 
         // The connect sound follows data loading rather than the raw port open, so it plays only
         // once the backend reports success.
-        Saber.OnDataLoaded += NSaber_OnConnectionSuccess;
+        Saber.OnDataLoaded += Saber_OnDataLoaded;
 
         PresetManager.OnOpenFolderPressed += OpenFolderPressed;
 
@@ -77,7 +77,7 @@ internal class Program
         }
     }
 
-    private static void NSaber_OnConnectionSuccess()
+    private static void Saber_OnDataLoaded()
     {
         using (var player = new SoundPlayer(Properties.Resources.connected_sfx))
         {
