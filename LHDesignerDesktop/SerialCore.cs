@@ -93,21 +93,18 @@ public static class SerialCore
         {
             // Stale bytes in either buffer are dropped so the device sees only this payload.
             FlushAll();
-            int max = chunkSize;
-            int written = 0;
-            int chunksWithMax = array.Length / max;
-            int maxBytesRemaining = array.Length - (max * chunksWithMax);
+            int fullChunkCount = array.Length / chunkSize;
+            int tailLength = array.Length - (chunkSize * fullChunkCount);
             try
             {
-                for (int i = 0; i < chunksWithMax; i++)
+                for (int i = 0; i < fullChunkCount; i++)
                 {
-                    Serial.Write(array, i * max, max);
-                    written += max;
+                    Serial.Write(array, i * chunkSize, chunkSize);
                 }
 
-                if (maxBytesRemaining > 0)
+                if (tailLength > 0)
                 {
-                    Serial.Write(array, max * chunksWithMax, maxBytesRemaining);
+                    Serial.Write(array, chunkSize * fullChunkCount, tailLength);
                 }
             }
             catch
