@@ -23,9 +23,9 @@ internal class Program
             return SerialCore.Connect();
         };
 
-        Saber.Interaction.WriteArray = (array, offset) =>
+        Saber.Interaction.WriteArray = (array, chunkSize) =>
         {
-            SerialCore.WriteArray(array, offset);
+            SerialCore.WriteArray(array, chunkSize);
         };
 
         Saber.Interaction.GetArray = (amount) =>
