@@ -62,10 +62,10 @@ namespace RalvoTia.Backend
             CreateFromPulseDescriptor(source.PulseDescriptor);
 
             // Disconnecting changes UploadRequired, so the view is told to re-read it.
-            Saber.OnDisconnect += NSaber_OnDisconnect;
+            Saber.OnDisconnect += Saber_OnDisconnect;
         }
 
-        private void NSaber_OnDisconnect()
+        private void Saber_OnDisconnect()
         {
             OnPropertyChanged("UploadRequired");
         }
