@@ -217,7 +217,7 @@ namespace RalvoTia.Backend
         }
 
 
-        public static bool UploadFactorySettings(IProgress<double> progress = null, bool warGames = false, bool includeHRSounds = true)
+        public static bool UploadFactorySettings(IProgress<double> progress = null, bool resetStatistics = false, bool includeHRSounds = true)
         {
             // Sound is muted and EEPROM 991 set to 6 before the image is written; it is set to 10
             // at the end.
@@ -313,9 +313,9 @@ namespace RalvoTia.Backend
                 Interaction.WriteToFlashAt((uint)i, 4096, flashStringTable.GetRange(i, 4096).ToArray());
                 progress?.Report(100d * (i + 4096) / flashStringTable.Count);
             }
-            if (warGames)
+            if (resetStatistics)
             {
-                // warGames clears EEPROM 992..1023 before factory completion is marked.
+                // resetStatistics clears EEPROM 992..1023 before factory completion is marked.
                 for (short i = 0; i < 32; i++)
                 {
                     Interaction.WriteToEepromAt((short)(992 + i), 0);
