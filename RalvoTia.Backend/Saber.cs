@@ -217,7 +217,7 @@ namespace RalvoTia.Backend
         }
 
 
-        public static bool UploadFactorySettings(IProgress<double> progress = null, bool resetStatistics = false, bool includeHRSounds = true)
+        public static bool UploadFactorySettings(IProgress<double> progress = null, bool resetStatistics = false, bool uploadSamples = true)
         {
             // Sound is muted and EEPROM 991 set to 6 before the image is written; it is set to 10
             // at the end.
@@ -296,7 +296,7 @@ namespace RalvoTia.Backend
             {
                 customSounds.Insert(0, 0);
             }
-            if (includeHRSounds)
+            if (uploadSamples)
             {
                 flashStringTable.AddRange(customSounds);
             }
