@@ -27,8 +27,8 @@ namespace RalvoTia.Backend
         /// back to back.
         /// </summary>
         public byte[] PulseEffectContents => Contents.SubArray(512, 8192);
-        public byte[] CrystlaOnPulseEffectDescriptor => Contents.SubArray(34 * 256, 256);
-        public byte[] CrystlaOnPulseEffectContents => Contents.SubArray(34 * 256, 8192);
+        public byte[] CrystalOnPulseEffectDescriptor => Contents.SubArray(34 * 256, 256);
+        public byte[] CrystalOnPulseEffectContents => Contents.SubArray(34 * 256, 8192);
         public byte[] CrystalOffPulseEffectDescriptor => Contents.SubArray(66 * 256, 256);
         public byte[] CrystalOffPulseEffectContents => Contents.SubArray(66 * 256, 8192);
         /// <summary>

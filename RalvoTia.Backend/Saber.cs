@@ -552,7 +552,7 @@ namespace RalvoTia.Backend
             UploadSoundTable(mp.SoundTable);
             if (mp.HasCrystal)
             {
-                WritePulse(CurrentPreset.CrystalOn.Illumination, mp.CrystlaOnPulseEffectContents);
+                WritePulse(CurrentPreset.CrystalOn.Illumination, mp.CrystalOnPulseEffectContents);
                 WritePulse(CurrentPreset.CrystalOff.Illumination, mp.CrystalOffPulseEffectContents);
             }
 
@@ -561,7 +561,7 @@ namespace RalvoTia.Backend
             // The local copy is refreshed from the file contents without reading back from the
             // saber.
             CurrentPreset.FromEepromContents(mp.EepromContents);
-            CurrentPreset.FromFlashContents(mp.SoundTable, mp.PulseEffectDescriptor, mp.CrystlaOnPulseEffectDescriptor, mp.CrystalOffPulseEffectDescriptor);
+            CurrentPreset.FromFlashContents(mp.SoundTable, mp.PulseEffectDescriptor, mp.CrystalOnPulseEffectDescriptor, mp.CrystalOffPulseEffectDescriptor);
         }
     }
 
