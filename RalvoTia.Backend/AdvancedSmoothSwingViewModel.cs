@@ -30,13 +30,10 @@ namespace RalvoTia.Backend
             get { return Saber.CurrentPreset.SmoothSwing.VelocitySwitchEnabled.Value; }
             set { Saber.CurrentPreset.SmoothSwing.VelocitySwitchEnabled.Value = (byte)value; OnPropertyChanged(); }
         }
-        /// <summary>
-        /// The backing field name is used exactly as the model defines it.
-        /// </summary>
         public int VelocitySwitchThreshold
         {
-            get { return Saber.CurrentPreset.SmoothSwing.VelocitySwithThreshold.Value; }
-            set { Saber.CurrentPreset.SmoothSwing.VelocitySwithThreshold.Value = (byte)value; OnPropertyChanged(); }
+            get { return Saber.CurrentPreset.SmoothSwing.VelocitySwitchThreshold.Value; }
+            set { Saber.CurrentPreset.SmoothSwing.VelocitySwitchThreshold.Value = (byte)value; OnPropertyChanged(); }
         }
         public int VelocitySwitchCountingThreshold
         {

@@ -777,7 +777,7 @@ namespace RalvoTia.Backend
         /// </summary>
         private SingleByteSetting RandomSelectionEnabled { set => randomSelectionEnabled = value; }
         public SingleByteSetting VelocitySwitchEnabled { get; private set; }
-        public SingleByteSetting VelocitySwithThreshold { get; private set; }
+        public SingleByteSetting VelocitySwitchThreshold { get; private set; }
         public SingleByteSetting VelocitySwitchCounterThreshold { get; private set; }
         public SingleByteSetting DebounceThreshold { get; private set; }
         public SoundSetSetting Sounds { get; private set; }
@@ -796,7 +796,7 @@ namespace RalvoTia.Backend
             FrequencyModulationIncrement = new SingleByteSetting(position + 7);
             RandomSelectionEnabled = new SingleByteSetting(position + 8);
             VelocitySwitchEnabled = new SingleByteSetting(position + 9);
-            VelocitySwithThreshold = new SingleByteSetting(position + 10);
+            VelocitySwitchThreshold = new SingleByteSetting(position + 10);
             VelocitySwitchCounterThreshold = new SingleByteSetting(position + 11);
             DebounceThreshold = new SingleByteSetting(position + 12);
             Sounds = new SoundSetSetting(position + 13, maxSoundSetCount);
