@@ -86,8 +86,8 @@ namespace RalvoTia.Backend
             // The stored fade is a number of buffers, where 2 × BufferCount equals 100%. For
             // example, 20 buffers with 4 stored gives 4 × 100 / 40 = 10%. Integer division happens
             // before rounding to tens, and a zero BufferCount throws.
-            this.FadeInPercent = RoundToNearestInteger((int)(data[7] * 100 / (this.BufferCount * 2)));
-            this.FadeOutPercent = RoundToNearestInteger((int)(data[8] * 100 / (this.BufferCount * 2)));
+            this.FadeInPercent = RoundToNearestTen((int)(data[7] * 100 / (this.BufferCount * 2)));
+            this.FadeOutPercent = RoundToNearestTen((int)(data[8] * 100 / (this.BufferCount * 2)));
             this.Flash.FromFlashByteArray(data.SubArray(9, 17));
 
         }
@@ -96,8 +96,8 @@ namespace RalvoTia.Backend
         {
             this.Address = (int)BitConverter.ToUInt32(data, 0);
             this.Volume = data[6];
-            this.FadeInPercent = RoundToNearestInteger((int)(data[7] * 100 / (this.BufferCount * 2)));
-            this.FadeOutPercent = RoundToNearestInteger((int)(data[8] * 100 / (this.BufferCount * 2)));
+            this.FadeInPercent = RoundToNearestTen((int)(data[7] * 100 / (this.BufferCount * 2)));
+            this.FadeOutPercent = RoundToNearestTen((int)(data[8] * 100 / (this.BufferCount * 2)));
             this.Flash.FromFlashByteArray(data.SubArray(9, 17));
 
         }
@@ -148,7 +148,7 @@ namespace RalvoTia.Backend
         /// The value is rounded to the nearest multiple of 10, and a tie goes down. For example, 15
         /// becomes 10 and 16 becomes 20.
         /// </summary>
-        private static int RoundToNearestInteger(int a)
+        private static int RoundToNearestTen(int a)
         {
             int downRound = ((a / 10) * 10);
             int upRound = downRound + 10;
