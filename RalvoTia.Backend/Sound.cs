@@ -86,8 +86,8 @@ namespace RalvoTia.Backend
             // The stored fade is a number of buffers, where 2 × BufferCount equals 100%. For
             // example, 20 buffers with 4 stored gives 4 × 100 / 40 = 10%. Integer division happens
             // before rounding to tens, and a zero BufferCount throws.
-            this.FadeInPercent = RoundToNearestTen((int)(data[7] * 100 / (this.BufferCount * 2)));
-            this.FadeOutPercent = RoundToNearestTen((int)(data[8] * 100 / (this.BufferCount * 2)));
+            this.FadeInPercent = RoundToNearestTen(data[7] * 100 / (this.BufferCount * 2));
+            this.FadeOutPercent = RoundToNearestTen(data[8] * 100 / (this.BufferCount * 2));
             this.Flash.FromFlashByteArray(data.SubArray(9, 17));
 
         }
@@ -96,8 +96,8 @@ namespace RalvoTia.Backend
         {
             this.Address = (int)BitConverter.ToUInt32(data, 0);
             this.Volume = data[6];
-            this.FadeInPercent = RoundToNearestTen((int)(data[7] * 100 / (this.BufferCount * 2)));
-            this.FadeOutPercent = RoundToNearestTen((int)(data[8] * 100 / (this.BufferCount * 2)));
+            this.FadeInPercent = RoundToNearestTen(data[7] * 100 / (this.BufferCount * 2));
+            this.FadeOutPercent = RoundToNearestTen(data[8] * 100 / (this.BufferCount * 2));
             this.Flash.FromFlashByteArray(data.SubArray(9, 17));
 
         }
@@ -131,7 +131,7 @@ namespace RalvoTia.Backend
 
             // The sample byte count is treated as 22050 per second. For example, 44100 bytes give
             // 2000 ms, which makes the best step (800 / 10) / 3 = 26, so 8 is chosen.
-            int runMillis = (int)((1000 * this.Samples.Length / 22050));
+            int runMillis = (1000 * this.Samples.Length / 22050);
             byte bestStepSize = (byte)((2 * runMillis / 5 / 10) / 3);
             List<byte> steps = new List<byte>();
             steps.Add(8);
