@@ -16,21 +16,22 @@ namespace RalvoTia.Backend
 
 
         /// <summary>
-        /// Offsets run b to b+24; the fade block covers b+13 to b+21 and MorphDuration follows at
-        /// b+22, so resizing FadeSetting shifts every later field.
+        /// Offsets run position to position+24; the fade block covers position+13 to position+21
+        /// and MorphDuration follows at position+22, so resizing FadeSetting shifts every later
+        /// field.
         /// </summary>
-        public SaberOffCrystalSetting(int b) : base(b)
+        public SaberOffCrystalSetting(int position) : base(position)
         {
-            this.Enabled = new SingleByteSetting(b);
+            this.Enabled = new SingleByteSetting(position);
             // This record passes 98304 where the saber-on crystal passes 49152.
-            this.Illumination = new IlluminationSetting(b + 1, 0, true, 98304);
-            this.Intensity = new SingleByteSetting(b + 11);
-            this.TransitionType = new SingleByteSetting(b + 12);
+            this.Illumination = new IlluminationSetting(position + 1, 0, true, 98304);
+            this.Intensity = new SingleByteSetting(position + 11);
+            this.TransitionType = new SingleByteSetting(position + 12);
             
-            this.FadeIn = new FadeSetting(b + 13);
-            this.MorphDuration = new SingleByteSetting(b + 22);
-            this.TransitionDelayMorphEnabled = new SingleByteSetting(b + 23);
-            this.TransitionDelay100ms = new SingleByteSetting(b + 24);
+            this.FadeIn = new FadeSetting(position + 13);
+            this.MorphDuration = new SingleByteSetting(position + 22);
+            this.TransitionDelayMorphEnabled = new SingleByteSetting(position + 23);
+            this.TransitionDelay100ms = new SingleByteSetting(position + 24);
         }
     }
 }

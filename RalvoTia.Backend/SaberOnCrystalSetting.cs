@@ -14,20 +14,21 @@ namespace RalvoTia.Backend
 
 
         /// <summary>
-        /// Each member sits at a fixed byte offset from b: bind bytes at b, b+11, b+21 and b+31,
-        /// with the illumination and fade blocks filling the gaps, so the record spans 32 bytes.
+        /// Each member sits at a fixed byte offset from position: bind bytes at position,
+        /// position+11, position+21 and position+31, with the illumination and fade blocks filling
+        /// the gaps, so the record spans 32 bytes.
         /// </summary>
-        public SaberOnCrystalSetting(int b) : base(b)
+        public SaberOnCrystalSetting(int position) : base(position)
         {
-            this.BindToMainColour = new SingleByteSetting(b);
+            this.BindToMainColour = new SingleByteSetting(position);
             // The last argument differs from the saber-off crystal, which passes 98304; it is kept
             // per record type.
-            this.Illumination = new IlluminationSetting(b + 1, 0, true, 49152);
-            this.FadeInBind = new SingleByteSetting(b + 11);
-            this.FadeIn = new FadeSetting(b + 12);
-            this.FadeOutBind = new SingleByteSetting(b + 21);
-            this.FadeOut = new FadeSetting(b + 22);
-            this.ClashBind = new SingleByteSetting(b + 31);
+            this.Illumination = new IlluminationSetting(position + 1, 0, true, 49152);
+            this.FadeInBind = new SingleByteSetting(position + 11);
+            this.FadeIn = new FadeSetting(position + 12);
+            this.FadeOutBind = new SingleByteSetting(position + 21);
+            this.FadeOut = new FadeSetting(position + 22);
+            this.ClashBind = new SingleByteSetting(position + 31);
         }
 
 
