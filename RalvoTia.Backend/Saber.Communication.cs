@@ -52,12 +52,12 @@ namespace RalvoTia.Backend
             WriteArray(flashBytes, 4);
         }
 
-        public void SetSoundLevel(int v)
+        public void SetSoundLevel(int level)
         {
             // Only levels 0 to 3 are sent. Anything else returns without writing.
-            if (v < 0 || v >= 4)
+            if (level < 0 || level >= 4)
                 return;
-            WriteToPresetAt(7, v);
+            WriteToPresetAt(7, level);
             ReloadSoundLevel();
         }
 
@@ -194,19 +194,19 @@ namespace RalvoTia.Backend
             WriteByte(0x8A);
             return GetArray(32);
         }
-        public void SwitchPresetTo(int p)
+        public void SwitchPresetTo(int number)
         {
             // Only presets 0 to 5 are switched to; other values return without writing.
-            if (p < 0 || p >= 6)
+            if (number < 0 || number >= 6)
                 return;
             WriteByte(0x88);
             WriteByte(0x77);
-            WriteByte((byte)p);
+            WriteByte((byte)number);
         }
-        public void SetOffMode(int v)
+        public void SetOffMode(int mode)
         {
             WriteByte(0x8E);
-            WriteByte((byte)v);
+            WriteByte((byte)mode);
         }
 
         public byte[] GetStatistics()
@@ -214,7 +214,7 @@ namespace RalvoTia.Backend
             WriteByte(0x8C);
             return GetArray(38);
         }
-        public byte[] ReadFromFlashAt(uint l, uint length)
+        public byte[] ReadFromFlashAt(uint address, uint length)
         {
             // Reads go in 32-byte blocks, so other lengths are rejected.
             if (length % 32 != 0)
@@ -223,26 +223,26 @@ namespace RalvoTia.Backend
             for (uint u = 0; u < length / 32; u++)
             {
                 WriteByte(0x75);
-                WriteWord(l + u * 32);
+                WriteWord(address + u * 32);
                 WriteWord(32);
-                var thir = GetArray(32);
-                Array.Copy(thir, 0, rs, u * 32, 32);
+                var block = GetArray(32);
+                Array.Copy(block, 0, rs, u * 32, 32);
             }
             return rs;
         }
-        public byte ReadByteFromEepromAt(short l)
+        public byte ReadByteFromEepromAt(short address)
         {
             WriteByte(0x1C);
-            WriteShort(l);
+            WriteShort(address);
             return GetByte();
         }
-        public byte[] ReadFromEepromAt(int l, int length)
+        public byte[] ReadFromEepromAt(int address, int length)
         {
             var rs = new byte[length];
             // One round trip per byte. The short counter overflows for lengths above 32767.
             for (short s = 0; s < length; s++)
             {
-                rs[s] = ReadByteFromEepromAt((short)(l + s));
+                rs[s] = ReadByteFromEepromAt((short)(address + s));
             }
             return rs;
         }
