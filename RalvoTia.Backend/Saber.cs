@@ -305,8 +305,8 @@ namespace RalvoTia.Backend
             sw.Start();
             // Pads to a whole number of 4096-byte pages; if the length is already a multiple, one
             // more full page of zeros is added.
-            var add4kY = 4096 - flashStringTable.Count % 4096;
-            for (int i = 0; i < add4kY; i++)
+            var padding = 4096 - flashStringTable.Count % 4096;
+            for (int i = 0; i < padding; i++)
                 flashStringTable.Add(0);
             for (int i = 0; i < flashStringTable.Count; i += 4096)
             {
@@ -414,21 +414,21 @@ namespace RalvoTia.Backend
                     return false;
                 }
 
-                byte[] fsrcl = new byte[4096];
+                byte[] soundTable = new byte[4096];
                 // Only the effects part of each 4096-byte sound table is read, placed at its own
                 // offset in a zero buffer.
                 Interaction.ReadFromFlashAt(147456 + (uint)i * 4096 + SoundFont.FlashEffectsOffset, SoundFont.FlashEffectLength)
-                .CopyTo(fsrcl, (int)SoundFont.FlashEffectsOffset);
+                .CopyTo(soundTable, (int)SoundFont.FlashEffectsOffset);
                 var pulseEffect = Interaction.ReadFromFlashAt((uint)i * 8192, 256);
                 // Non-3.0C sabers get zeroed crystal descriptors.
-                byte[] ctei = new byte[256], ctef = new byte[256];
+                byte[] crystalOnDescriptor = new byte[256], crystalOffDescriptor = new byte[256];
                 if (Version == "3.0C")
                 {
-                    ctei = Interaction.ReadFromFlashAt(49152 + (uint)i * 8192, 256);
-                    ctef = Interaction.ReadFromFlashAt(98304 + (uint)i * 8192, 256);
+                    crystalOnDescriptor = Interaction.ReadFromFlashAt(49152 + (uint)i * 8192, 256);
+                    crystalOffDescriptor = Interaction.ReadFromFlashAt(98304 + (uint)i * 8192, 256);
                 }
 
-                Presets[(int)i].FromFlashContents(fsrcl, pulseEffect, ctei, ctef);
+                Presets[(int)i].FromFlashContents(soundTable, pulseEffect, crystalOnDescriptor, crystalOffDescriptor);
 
 
                 if (!Interaction.IsConnected)
@@ -440,11 +440,11 @@ namespace RalvoTia.Backend
             }
             sw3.Stop();
             System.Diagnostics.Trace.WriteLine("Loaded all old in: " + sw3.ElapsedMilliseconds);
-            var data2no3 = Interaction.GetGeneralSettings();
-            GeneralSettings.FromPresetByteArray(data2no3);
+            var generalSettingsData = Interaction.GetGeneralSettings();
+            GeneralSettings.FromPresetByteArray(generalSettingsData);
             // On 2.1 without the 0x11 marker at byte 22, thresholds are written only when the
             // battery is above 85%, so the Vcc reading comes from a nearly full battery.
-            if (Version == "2.1" && data2no3[22] != 0x11)
+            if (Version == "2.1" && generalSettingsData[22] != 0x11)
             {
                 if (Status.BatteryLevelPercent > 85)
                 {
