@@ -217,7 +217,7 @@ namespace RalvoTia.Backend
         }
 
 
-        public static bool UploadFactorySettings(IProgress<double> progress = null, bool warGames = false, bool includeHRSounds = true)
+        public static bool UploadFactorySettings(IProgress<double> progress = null, bool resetStatistics = false, bool uploadSamples = true)
         {
             // Sound is muted and EEPROM 991 set to 6 before the image is written; it is set to 10
             // at the end.
@@ -296,7 +296,7 @@ namespace RalvoTia.Backend
             {
                 customSounds.Insert(0, 0);
             }
-            if (includeHRSounds)
+            if (uploadSamples)
             {
                 flashStringTable.AddRange(customSounds);
             }
@@ -305,17 +305,17 @@ namespace RalvoTia.Backend
             sw.Start();
             // Pads to a whole number of 4096-byte pages; if the length is already a multiple, one
             // more full page of zeros is added.
-            var add4kY = 4096 - flashStringTable.Count % 4096;
-            for (int i = 0; i < add4kY; i++)
+            var padding = 4096 - flashStringTable.Count % 4096;
+            for (int i = 0; i < padding; i++)
                 flashStringTable.Add(0);
             for (int i = 0; i < flashStringTable.Count; i += 4096)
             {
                 Interaction.WriteToFlashAt((uint)i, 4096, flashStringTable.GetRange(i, 4096).ToArray());
                 progress?.Report(100d * (i + 4096) / flashStringTable.Count);
             }
-            if (warGames)
+            if (resetStatistics)
             {
-                // warGames clears EEPROM 992..1023 before factory completion is marked.
+                // resetStatistics clears EEPROM 992..1023 before factory completion is marked.
                 for (short i = 0; i < 32; i++)
                 {
                     Interaction.WriteToEepromAt((short)(992 + i), 0);
@@ -414,21 +414,21 @@ namespace RalvoTia.Backend
                     return false;
                 }
 
-                byte[] fsrcl = new byte[4096];
+                byte[] soundTable = new byte[4096];
                 // Only the effects part of each 4096-byte sound table is read, placed at its own
                 // offset in a zero buffer.
                 Interaction.ReadFromFlashAt(147456 + (uint)i * 4096 + SoundFont.FlashEffectsOffset, SoundFont.FlashEffectLength)
-                .CopyTo(fsrcl, (int)SoundFont.FlashEffectsOffset);
+                .CopyTo(soundTable, (int)SoundFont.FlashEffectsOffset);
                 var pulseEffect = Interaction.ReadFromFlashAt((uint)i * 8192, 256);
                 // Non-3.0C sabers get zeroed crystal descriptors.
-                byte[] ctei = new byte[256], ctef = new byte[256];
+                byte[] crystalOnDescriptor = new byte[256], crystalOffDescriptor = new byte[256];
                 if (Version == "3.0C")
                 {
-                    ctei = Interaction.ReadFromFlashAt(49152 + (uint)i * 8192, 256);
-                    ctef = Interaction.ReadFromFlashAt(98304 + (uint)i * 8192, 256);
+                    crystalOnDescriptor = Interaction.ReadFromFlashAt(49152 + (uint)i * 8192, 256);
+                    crystalOffDescriptor = Interaction.ReadFromFlashAt(98304 + (uint)i * 8192, 256);
                 }
 
-                Presets[(int)i].FromFlashContents(fsrcl, pulseEffect, ctei, ctef);
+                Presets[(int)i].FromFlashContents(soundTable, pulseEffect, crystalOnDescriptor, crystalOffDescriptor);
 
 
                 if (!Interaction.IsConnected)
@@ -440,11 +440,11 @@ namespace RalvoTia.Backend
             }
             sw3.Stop();
             System.Diagnostics.Trace.WriteLine("Loaded all old in: " + sw3.ElapsedMilliseconds);
-            var data2no3 = Interaction.GetGeneralSettings();
-            GeneralSettings.FromPresetByteArray(data2no3);
+            var generalSettingsData = Interaction.GetGeneralSettings();
+            GeneralSettings.FromPresetByteArray(generalSettingsData);
             // On 2.1 without the 0x11 marker at byte 22, thresholds are written only when the
             // battery is above 85%, so the Vcc reading comes from a nearly full battery.
-            if (Version == "2.1" && data2no3[22] != 0x11)
+            if (Version == "2.1" && generalSettingsData[22] != 0x11)
             {
                 if (Status.BatteryLevelPercent > 85)
                 {
@@ -552,7 +552,7 @@ namespace RalvoTia.Backend
             UploadSoundTable(mp.SoundTable);
             if (mp.HasCrystal)
             {
-                WritePulse(CurrentPreset.CrystalOn.Illumination, mp.CrystlaOnPulseEffectContents);
+                WritePulse(CurrentPreset.CrystalOn.Illumination, mp.CrystalOnPulseEffectContents);
                 WritePulse(CurrentPreset.CrystalOff.Illumination, mp.CrystalOffPulseEffectContents);
             }
 
@@ -561,7 +561,7 @@ namespace RalvoTia.Backend
             // The local copy is refreshed from the file contents without reading back from the
             // saber.
             CurrentPreset.FromEepromContents(mp.EepromContents);
-            CurrentPreset.FromFlashContents(mp.SoundTable, mp.PulseEffectDescriptor, mp.CrystlaOnPulseEffectDescriptor, mp.CrystalOffPulseEffectDescriptor);
+            CurrentPreset.FromFlashContents(mp.SoundTable, mp.PulseEffectDescriptor, mp.CrystalOnPulseEffectDescriptor, mp.CrystalOffPulseEffectDescriptor);
         }
     }
 
