@@ -12,17 +12,17 @@ namespace QuaraLin
         /// <summary>
         ///     Converts a <see cref="System.Drawing.Color" /> to a Avalonia.Media.Color
         /// </summary>
-        public object Convert(object e, Type o, object s, CultureInfo @as)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // e is your value
-            var systemColor = (System.Drawing.Color)e;
+            // value is the source value
+            var systemColor = (System.Drawing.Color)value;
             // Alpha is dropped, so the Avalonia colour is always fully opaque.
             return Color.FromRgb(systemColor.R, systemColor.G, systemColor.B);
         }
-        public object ConvertBack(object e, Type o, object s, CultureInfo @as)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // e is the new value of the target
-            var avaloniaColor = (Color)e;
+            // value is the new value of the target
+            var avaloniaColor = (Color)value;
             // With three arguments FromArgb takes red, green and blue and sets alpha to 255.
             return System.Drawing.Color.FromArgb(avaloniaColor.R, avaloniaColor.G, avaloniaColor.B);
         }
@@ -30,16 +30,16 @@ namespace QuaraLin
 
     public class SystemColorToSolidBrushConverter : IValueConverter
     {
-        public object Convert(object e, Type o, object s, CultureInfo @as)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // e is your value
-            var systemColor = (System.Drawing.Color)e;
+            // value is the source value
+            var systemColor = (System.Drawing.Color)value;
             // Alpha is ignored here too, so the brush is always opaque.
             var solidColorBrush = new SolidColorBrush(Color.FromRgb(systemColor.R, systemColor.G, systemColor.B));
             return solidColorBrush;
         }
 
-        public object ConvertBack(object e, Type o, object s, CultureInfo @as)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotImplementedException();
         }

@@ -7,14 +7,14 @@ namespace QuaraLin
 {
     public class BoolToGridRowHeightConverter : IValueConverter
     {
-        public object Convert(object e, Type o, object s, CultureInfo @as)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // A true value gives the row one star share of the remaining space; false collapses it
             // to zero height.
-            return (bool)e ? new GridLength(1, GridUnitType.Star) : new GridLength(0);
+            return (bool)value ? new GridLength(1, GridUnitType.Star) : new GridLength(0);
         }
 
-        public object ConvertBack(object e, Type o, object s, CultureInfo @as)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             return null;
         }

@@ -6,16 +6,16 @@ namespace QuaraLin
 {
     public class DebugConverter : IValueConverter
     {
-        public object Convert(object e, Type o, object s, CultureInfo @as)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            //e is your value
-            return (int)e;
+            // value is the source value
+            return (int)value;
         }
 
-        public object ConvertBack(object e, Type o, object s, CultureInfo @as)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            //e is the new value of the target
-            return (int)e;
+            // value is the new value of the target
+            return (int)value;
         }
     }
 }

@@ -7,13 +7,13 @@ namespace QuaraLin
 {
     public class FlashEffectExpanderConverter : IValueConverter
     {
-        public object Convert(object e, Type o, object s, CultureInfo @as)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // True only for FlashMode.Animate, which drives whether the expander shows.
-            return (int)e == (int)FlashMode.Animate;
+            return (int)value == (int)FlashMode.Animate;
         }
 
-        public object ConvertBack(object e, Type o, object s, CultureInfo @as)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotImplementedException();
         }

@@ -7,14 +7,14 @@ namespace QuaraLin
 {
     public class HexToBrushConverter : IValueConverter
     {
-        public object Convert(object e, Type o, object s, CultureInfo @as)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Accepts any string Color.Parse understands, such as "#FF0000"; a non-string input
             // becomes null.
-            return e is string hex ? new SolidColorBrush(Color.Parse(hex)) : null;
+            return value is string hex ? new SolidColorBrush(Color.Parse(hex)) : null;
         }
 
-        public object ConvertBack(object e, Type o, object s, CultureInfo @as)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotImplementedException();
         }

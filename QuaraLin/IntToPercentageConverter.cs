@@ -6,13 +6,13 @@ namespace QuaraLin
 {
     public class IntToPercentageConverter : IValueConverter
     {
-        public object Convert(object e, Type o, object s, CultureInfo @as)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Appends a percent sign without scaling, so 42 becomes "42%".
-            return ((int)e).ToString() + "%";
+            return ((int)value).ToString() + "%";
         }
 
-        public object ConvertBack(object e, Type o, object s, CultureInfo @as)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotImplementedException();
         }

@@ -6,13 +6,13 @@ namespace QuaraLin
 {
     public class IntToStringConverter : IValueConverter
     {
-        public object Convert(object e, Type o, object s, CultureInfo @as)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // The value must be a boxed int; any other type throws on the cast.
-            return ((int)e).ToString();
+            return ((int)value).ToString();
         }
 
-        public object ConvertBack(object e, Type o, object s, CultureInfo @as)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotImplementedException();
         }
