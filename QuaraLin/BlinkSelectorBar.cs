@@ -46,22 +46,22 @@ namespace QuaraLin
             MidValueProperty.Changed.AddClassHandler<BlinkSelectorBar>(ValueChanged);
             EndValueProperty.Changed.AddClassHandler<BlinkSelectorBar>(ValueChanged);
         }
-        private static void ValueChanged(BlinkSelectorBar arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void ValueChanged(BlinkSelectorBar bar, AvaloniaPropertyChangedEventArgs e)
         {
             // Thumbs are null until the template is applied; MoveThumb ignores that case.
-            if (arg1 != null)
+            if (bar != null)
             {
-                if (arg2.Property == StartValueProperty)
+                if (e.Property == StartValueProperty)
                 {
-                    arg1.MoveThumb(arg1.StartPoint, (double)arg2.NewValue);
+                    bar.MoveThumb(bar.StartPoint, (double)e.NewValue);
                 }
-                else if (arg2.Property == MidValueProperty)
+                else if (e.Property == MidValueProperty)
                 {
-                    arg1.MoveThumb(arg1.MidPoint, (double)arg2.NewValue);
+                    bar.MoveThumb(bar.MidPoint, (double)e.NewValue);
                 }
-                else if (arg2.Property == EndValueProperty)
+                else if (e.Property == EndValueProperty)
                 {
-                    arg1.MoveThumb(arg1.EndPoint, (double)arg2.NewValue);
+                    bar.MoveThumb(bar.EndPoint, (double)e.NewValue);
                 }
             }
         }

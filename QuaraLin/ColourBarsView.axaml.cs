@@ -28,9 +28,9 @@ public class ColourBarsView : UserControl
 		CornerRadiusProperty.Changed.AddClassHandler<ColourBarsView>(DataContext_Changed);
 	}
 
-	private static void DataContext_Changed(ColourBarsView arg1, AvaloniaPropertyChangedEventArgs arg2)
+	private static void DataContext_Changed(ColourBarsView view, AvaloniaPropertyChangedEventArgs e)
 	{
-		arg1.SetProperties();
+		view.SetProperties();
 	}
 
 	public ColourBarsView()

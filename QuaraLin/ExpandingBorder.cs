@@ -39,9 +39,9 @@ namespace QuaraLin
         /// <summary>
         /// A height setting changed while shown is applied at once in the current state.
         /// </summary>
-        private static void HeightChanged(ExpandingBorder arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void HeightChanged(ExpandingBorder border, AvaloniaPropertyChangedEventArgs e)
         {
-            arg1.SetHeight();
+            border.SetHeight();
         }
 
         private void SetHeight()
@@ -65,15 +65,15 @@ namespace QuaraLin
             tran.Add(heightTransition);
             Transitions = tran;
         }
-        private static void IsExpandedChanged(ExpandingBorder arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void IsExpandedChanged(ExpandingBorder border, AvaloniaPropertyChangedEventArgs e)
         {
-            if ((bool)arg2.NewValue == true)
+            if ((bool)e.NewValue == true)
             {
-                arg1.UnCollapse();
+                border.UnCollapse();
             }
             else
             {
-                arg1.Collapse();
+                border.Collapse();
             }
         }
         public void Collapse()

@@ -13,21 +13,21 @@ namespace QuaraLin
         {
             TagProperty.Changed.AddClassHandler<FadeBorderControl>(TagChanged);
         }
-        private static void TagChanged(FadeBorderControl arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void TagChanged(FadeBorderControl border, AvaloniaPropertyChangedEventArgs e)
         {
             // Any other Tag value leaves the last brush and colour in place.
-            if (arg2.OldValue is FadeViewModel old)
+            if (e.OldValue is FadeViewModel old)
             {
                 // The previous view model (or the one left when the control is removed, which
                 // clears the bound Tag) no longer updates this control.
-                old.MainColourVM.OnColourChanged -= arg1.SetColour;
+                old.MainColourVM.OnColourChanged -= border.SetColour;
             }
-            if (arg2.NewValue is FadeViewModel fade)
+            if (e.NewValue is FadeViewModel fade)
             {
-                arg1.baseColourVM = fade.MainColourVM;
-                arg1.direction = fade.IsFadeIn ? 1 : -1;
-                arg1.SetColour();
-                fade.MainColourVM.OnColourChanged += arg1.SetColour;
+                border.baseColourVM = fade.MainColourVM;
+                border.direction = fade.IsFadeIn ? 1 : -1;
+                border.SetColour();
+                fade.MainColourVM.OnColourChanged += border.SetColour;
             }
         }
         void SetColour()

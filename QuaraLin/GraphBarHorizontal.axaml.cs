@@ -26,11 +26,11 @@ namespace QuaraLin
         /// Before Loaded the bounds are not laid out, so the width is only recomputed once loaded;
         /// the Loaded handler covers the first pass.
         /// </summary>
-        private static void ValueChanged(GraphBarHorizontal arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void ValueChanged(GraphBarHorizontal bar, AvaloniaPropertyChangedEventArgs e)
         {
-            if (arg1.IsLoaded)
+            if (bar.IsLoaded)
             {
-                arg1.SetBarWidth();
+                bar.SetBarWidth();
             }
         }
 

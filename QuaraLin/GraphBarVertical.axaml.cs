@@ -25,11 +25,11 @@ namespace QuaraLin
         /// Recomputed only after Loaded, when Bounds has a real height; the Loaded handler does the
         /// first pass.
         /// </summary>
-        private static void ValueChanged(GraphBarVertical arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void ValueChanged(GraphBarVertical bar, AvaloniaPropertyChangedEventArgs e)
         {
-            if (arg1.IsLoaded)
+            if (bar.IsLoaded)
             {
-                arg1.setBarHeight();
+                bar.setBarHeight();
             }
         }
 

@@ -25,11 +25,11 @@ namespace QuaraLin
         /// <summary>
         /// Every change to Value, from code or dragging, moves the thumb and resizes both tracks.
         /// </summary>
-        private static void OnValueChanged(HorizontalSlider arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void OnValueChanged(HorizontalSlider slider, AvaloniaPropertyChangedEventArgs e)
         {
-            if (arg2.NewValue != null)
+            if (e.NewValue != null)
             {
-               arg1.SetThumb((int)arg2.NewValue);
+               slider.SetThumb((int)e.NewValue);
             }
         }
 

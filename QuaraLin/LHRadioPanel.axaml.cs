@@ -58,17 +58,17 @@ namespace QuaraLin
         /// When the bound Value changes, every panel sharing it re-evaluates, so only the panel
         /// with the matching ID stays checked.
         /// </summary>
-        private static void ValueChanged(LHRadioPanel arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void ValueChanged(LHRadioPanel panel, AvaloniaPropertyChangedEventArgs e)
         {
-            if (arg1 != null && arg2.NewValue != null)
+            if (panel != null && e.NewValue != null)
             {
-                if (arg1.ID == (int)arg2.NewValue)
+                if (panel.ID == (int)e.NewValue)
                 {
-                    arg1.IsChecked = true;
+                    panel.IsChecked = true;
                 }
                 else
                 {
-                    arg1.IsChecked = false;
+                    panel.IsChecked = false;
                 }
             }
         }

@@ -57,17 +57,17 @@ namespace QuaraLin
         /// Uses the margins stored by the last arrange, which are zero before the first layout
         /// pass.
         /// </summary>
-        private static void CheckedChanged(LHSwitch arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void CheckedChanged(LHSwitch lhSwitch, AvaloniaPropertyChangedEventArgs e)
         {
             // A null value leaves the dot where it is until the next arrange moves it to the off
             // side.
-            if (arg2.NewValue == null) return;
-            if ((bool)arg2.NewValue)
+            if (e.NewValue == null) return;
+            if ((bool)e.NewValue)
             {
-                arg1.DotMargin = arg1.CheckedDotMargin;
+                lhSwitch.DotMargin = lhSwitch.CheckedDotMargin;
                 return;
             }
-            arg1.DotMargin = arg1.UncheckedDotMargin;
+            lhSwitch.DotMargin = lhSwitch.UncheckedDotMargin;
         }
     }
 }
