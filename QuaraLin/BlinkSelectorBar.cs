@@ -82,9 +82,9 @@ namespace QuaraLin
         /// <summary>
         /// Thumb positions depend on the canvas width, so they are recomputed after every arrange.
         /// </summary>
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
             MoveThumb(StartPoint, StartValue);
             MoveThumb(MidPoint, MidValue);
             MoveThumb(EndPoint, EndValue);

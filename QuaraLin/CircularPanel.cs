@@ -18,13 +18,13 @@ public class CircularPanel : Panel
         }
         return base.MeasureOverride(new Size(double.PositiveInfinity, double.PositiveInfinity));
     }
-    protected override Size ArrangeOverride(Size e)
+    protected override Size ArrangeOverride(Size finalSize)
     {
         if (Children.Count > 0)
         {
-            Point mid = new Point(e.Width / 2, e.Height / 2);
+            Point mid = new Point(finalSize.Width / 2, finalSize.Height / 2);
             // 85% of the half-size leaves room for children centred on the rim.
-            double radius = Math.Min(e.Width, e.Height) / 2;
+            double radius = Math.Min(finalSize.Width, finalSize.Height) / 2;
             radius *= 0.85;
             double angle = Math.PI * 2 / Children.Count;
             // About -pi/2, so the first child sits at twelve o'clock.
@@ -37,6 +37,6 @@ public class CircularPanel : Panel
                 theta += angle;
             }
         }
-        return e;
+        return finalSize;
     }
 }

@@ -52,9 +52,9 @@ namespace QuaraLin
         /// <summary>
         /// The inner corners are squared on every arrange so the two panes meet flush.
         /// </summary>
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
             if (LeftPanel != null && RightPanel != null)
             {
                 // CornerRadius order is top-left, top-right, bottom-right, bottom-left.

@@ -96,11 +96,11 @@ namespace QuaraLin
                 Height = availableHeight;
             }
         }
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
             // Remembered so UnCollapse can fill the arranged space when no TargetHeight is given.
-            availableHeight = e.Height;
+            availableHeight = finalRect.Height;
             if (IsExpanded == true)
             {
                 // Only a negative TargetHeight tracks the arranged height here; zero takes the

@@ -109,9 +109,9 @@ namespace QuaraLin
         /// Track and thumb sizes derive from the canvas height, so they are redone on every
         /// arrange.
         /// </summary>
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
 
             // Tracks take half the canvas height and are vertically centred; the thumb is a square
             // the full canvas height.

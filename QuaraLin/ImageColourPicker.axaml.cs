@@ -44,9 +44,9 @@ namespace QuaraLin
         /// The bitmap is resized to a square of the smaller side minus IntMargin; the pointer is
         /// scaled to it from the size the control is drawn at.
         /// </summary>
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            int size = (int)Math.Round(Math.Min(e.Width, e.Height)) - IntMargin;
+            int size = (int)Math.Round(Math.Min(finalRect.Width, finalRect.Height)) - IntMargin;
 
             if (wheelBitmap == null)
             {
@@ -61,7 +61,7 @@ namespace QuaraLin
             }
             Width = Height = size;
 
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
         }
 
         /// <summary>

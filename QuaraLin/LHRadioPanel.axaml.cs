@@ -77,9 +77,9 @@ namespace QuaraLin
         /// Re-syncs the check state on each arrange, in case Value was set before the change
         /// handler could apply it.
         /// </summary>
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
             if (Value == ID)
             {
                 this.IsChecked = true;

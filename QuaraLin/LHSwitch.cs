@@ -19,9 +19,9 @@ namespace QuaraLin
             IsCheckedProperty.Changed.AddClassHandler<LHSwitch>(CheckedChanged);
         }
 
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
             double InnerSwitchTransform = 0.8;
             double PanelPadding = 5;
 
