@@ -29,9 +29,9 @@ namespace QuaraLin
         /// Passing false skips loading the XAML and only re-resolves the This field from the
         /// current name scope.
         /// </summary>
-        public void InitializeComponent(bool e = true)
+        public void InitializeComponent(bool loadXaml = true)
         {
-            if (e)
+            if (loadXaml)
                 AvaloniaXamlLoader.Load(this);
 
             var nameScope = this.FindNameScope();

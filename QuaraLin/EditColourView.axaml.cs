@@ -15,9 +15,9 @@ namespace QuaraLin
         /// <summary>
         /// Passing false skips loading the XAML; the constructor's call uses the default true.
         /// </summary>
-        public void InitializeComponent(bool e = true)
+        public void InitializeComponent(bool loadXaml = true)
         {
-            if (e)
+            if (loadXaml)
                 AvaloniaXamlLoader.Load(this);
         }
     }
