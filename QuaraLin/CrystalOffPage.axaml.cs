@@ -35,9 +35,7 @@ namespace QuaraLin
                 AvaloniaXamlLoader.Load(this);
 
             var nameScope = this.FindNameScope();
-            global::Avalonia.Controls.Panel @this;
-            @this = nameScope?.Find<global::Avalonia.Controls.Panel>("This");
-            this.This = @this;
+            this.This = nameScope?.Find<global::Avalonia.Controls.Panel>("This");
 
 
         }
