@@ -73,9 +73,9 @@ namespace QuaraLin
             EndPoint = e.NameScope.Find<Border>("EndPoint");
             canvas = e.NameScope.Find<Canvas>("sliderCanvas");
             // All three thumbs share one handler; the sender decides which value is changed.
-            StartPoint.PointerMoved += StartPoint_PointerMoved;
-            MidPoint.PointerMoved += StartPoint_PointerMoved;
-            EndPoint.PointerMoved += StartPoint_PointerMoved;
+            StartPoint.PointerMoved += Thumb_PointerMoved;
+            MidPoint.PointerMoved += Thumb_PointerMoved;
+            EndPoint.PointerMoved += Thumb_PointerMoved;
             DoubleTapped += BlinkSelectorBar_DoubleTapped;
         }
 
@@ -118,7 +118,7 @@ namespace QuaraLin
         /// neighbouring thumbs.
         /// </summary>
         private double minimumDistance = 0.05;
-        private void StartPoint_PointerMoved(object sender, PointerEventArgs e)
+        private void Thumb_PointerMoved(object sender, PointerEventArgs e)
         {
             PointerPoint point = e.GetCurrentPoint(canvas);
             if (point.Properties.IsLeftButtonPressed)

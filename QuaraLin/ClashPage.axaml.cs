@@ -11,10 +11,10 @@ namespace QuaraLin
             InitializeComponent();
             // Runs on every Loaded event, so a page re-attached to the visual tree reports to
             // PageLoadedInformer again.
-            Loaded += ClashPageMobile_Loaded;
+            Loaded += ClashPage_Loaded;
         }
 
-        private void ClashPageMobile_Loaded(object? sender, RoutedEventArgs e)
+        private void ClashPage_Loaded(object? sender, RoutedEventArgs e)
         {
             PageLoadedInformer.PageLoaded();
         }

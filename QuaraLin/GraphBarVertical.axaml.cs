@@ -78,10 +78,10 @@ namespace QuaraLin
 
         public GraphBarVertical()
         {
-            Loaded += GraphBarHorizontal_Loaded;
+            Loaded += GraphBarVertical_Loaded;
         }
 
-        private void GraphBarHorizontal_Loaded(object? sender, RoutedEventArgs e)
+        private void GraphBarVertical_Loaded(object? sender, RoutedEventArgs e)
         {
             setBarHeight();
         }
