@@ -54,15 +54,15 @@ namespace QuaraLin
         }
 
         /// <summary>
-        /// Despite the name this scales height; the default of 1 lets the largest bar fill the full
-        /// height.
+        /// Fraction of the control's height the largest bar may fill; the default of 1 lets it fill
+        /// the full height.
         /// </summary>
-        public static readonly StyledProperty<double> MaxWidthPercentageProperty =
-            AvaloniaProperty.Register<GraphBarVertical, double>(nameof(MaxWidthPercentage), 1);
+        public static readonly StyledProperty<double> MaxHeightPercentageProperty =
+            AvaloniaProperty.Register<GraphBarVertical, double>(nameof(MaxHeightPercentage), 1);
 
-        public double MaxWidthPercentage
+        public double MaxHeightPercentage
         {
-            get { return GetValue(MaxWidthPercentageProperty); }
+            get { return GetValue(MaxHeightPercentageProperty); }
         }
 
         public static readonly StyledProperty<double> BarHeightProperty =
@@ -91,7 +91,7 @@ namespace QuaraLin
         /// </summary>
         private void setBarHeight()
         {
-            var parentHeight = (Bounds.Height) * MaxWidthPercentage;
+            var parentHeight = (Bounds.Height) * MaxHeightPercentage;
             // A highest value of 0 gives infinity or NaN here instead of an exception.
             var parentHeightPercent = ((double)AbsoluteValue / (double)HighestValue());
             BarHeight = parentHeightPercent * parentHeight;
