@@ -46,11 +46,11 @@ namespace QuaraLin
             Color end = baseColour;
             if (dir >= 0)
             {
-                start = Color.FromArgb(0, (byte)start.R, (byte)start.G, (byte)start.B);
+                start = Color.FromArgb(0, start.R, start.G, start.B);
             }
             else
             {
-                end = Color.FromArgb(0, (byte)end.R, (byte)end.G, (byte)end.B);
+                end = Color.FromArgb(0, end.R, end.G, end.B);
             }
             brush.GradientStops.Add(new GradientStop(start, 0));
             if (dir >= 0)
