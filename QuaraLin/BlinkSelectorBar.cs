@@ -103,13 +103,13 @@ namespace QuaraLin
         /// Centres the thumb on the value, e.g. width 200, value 0.3 and thumb width 10 gives Left
         /// = 55.
         /// </summary>
-        void MoveThumb(Border e, double o)
+        void MoveThumb(Border thumb, double value)
         {
-            if (e == null)
+            if (thumb == null)
             {
                 return;
             }
-            Canvas.SetLeft(e, canvas.Bounds.Width * o - e.Width / 2);
+            Canvas.SetLeft(thumb, canvas.Bounds.Width * value - thumb.Width / 2);
             UpdateGradient();
         }
 
@@ -123,20 +123,20 @@ namespace QuaraLin
             PointerPoint point = e.GetCurrentPoint(canvas);
             if (point.Properties.IsLeftButtonPressed)
             {
-                double d = PositionToValue(point.Position.X);
+                double value = PositionToValue(point.Position.X);
                 // A drag that would cross or crowd a neighbour is dropped, not clamped, so the
                 // thumb stays at its last valid spot.
-                if (sender == StartPoint && d < MidValue - minimumDistance)
+                if (sender == StartPoint && value < MidValue - minimumDistance)
                 {
-                    StartValue = d;
+                    StartValue = value;
                 }
-                else if (sender == MidPoint && d > StartValue + minimumDistance && d < EndValue - minimumDistance)
+                else if (sender == MidPoint && value > StartValue + minimumDistance && value < EndValue - minimumDistance)
                 {
-                    MidValue = d;
+                    MidValue = value;
                 }
-                else if (sender == EndPoint && d > MidValue + minimumDistance)
+                else if (sender == EndPoint && value > MidValue + minimumDistance)
                 {
-                    EndValue = d;
+                    EndValue = value;
                 }
             }
         }
@@ -145,9 +145,9 @@ namespace QuaraLin
         /// Clamps the pointer to the canvas and maps it to 0..1, e.g. x = 50 on a 200 wide canvas
         /// gives 0.25; a zero-width canvas divides by zero.
         /// </summary>
-        private double PositionToValue(double e)
+        private double PositionToValue(double x)
         {
-            double position = e;
+            double position = x;
             if (position < 0) { position = 0; }
             else if (position > canvas.Bounds.Width)
             {
