@@ -32,8 +32,8 @@ public class CircularPanel : Panel
             foreach (Control control in Children)
             {
                 Point pos = new Point(radius * Math.Cos(theta) + mid.X, radius * Math.Sin(theta) + mid.Y);
-                Point rect = new Point(pos.X - control.DesiredSize.Width / 2, pos.Y - control.DesiredSize.Height / 2);
-                control.Arrange(new Rect(rect, control.DesiredSize));
+                Point topLeft = new Point(pos.X - control.DesiredSize.Width / 2, pos.Y - control.DesiredSize.Height / 2);
+                control.Arrange(new Rect(topLeft, control.DesiredSize));
                 theta += angle;
             }
         }

@@ -24,7 +24,7 @@ namespace QuaraLin
                 var tasks = new List<Task>();
                 // Animates ScaleTransform.ScaleX, so the pages need a ScaleTransform for the flip
                 // to show.
-                var obj = ScaleTransform.ScaleXProperty;
+                var scaleXProperty = ScaleTransform.ScaleXProperty;
                 if (from != null)
                 {
                     // Held at 0 from the midpoint so both pages are never visible at once.
@@ -37,7 +37,7 @@ namespace QuaraLin
                         {
                             Setters =
                             {
-                                new Setter { Property = obj, Value = 1.0 }
+                                new Setter { Property = scaleXProperty, Value = 1.0 }
                             },
                             Cue = new Cue(0d)
                         },
@@ -45,7 +45,7 @@ namespace QuaraLin
                         {
                             Setters =
                             {
-                                new Setter { Property = obj, Value =0.0 }
+                                new Setter { Property = scaleXProperty, Value =0.0 }
                             },
                             Cue = new Cue(.5d)
                         },
@@ -53,7 +53,7 @@ namespace QuaraLin
                         {
                             Setters =
                             {
-                                new Setter { Property = obj, Value =0.0 }
+                                new Setter { Property = scaleXProperty, Value =0.0 }
                             },
                             Cue = new Cue(1.0d)
                         }
@@ -76,7 +76,7 @@ namespace QuaraLin
                         {
                             Setters =
                             {
-                                new Setter { Property = obj, Value = 0.0 }
+                                new Setter { Property = scaleXProperty, Value = 0.0 }
                             },
                             Cue = new Cue(0d)
                         },
@@ -84,7 +84,7 @@ namespace QuaraLin
                         {
                             Setters =
                             {
-                                new Setter { Property = obj, Value =0.0 }
+                                new Setter { Property = scaleXProperty, Value =0.0 }
                             },
                             Cue = new Cue(0.5d)
                         },
@@ -92,7 +92,7 @@ namespace QuaraLin
                         {
                             Setters =
                             {
-                                new Setter { Property = obj, Value = 1.0 }
+                                new Setter { Property = scaleXProperty, Value = 1.0 }
                             },
                             Cue = new Cue(1.0d)
                         }

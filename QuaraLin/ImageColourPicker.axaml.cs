@@ -91,18 +91,18 @@ namespace QuaraLin
             var pointerPoint = e.GetCurrentPoint(this);
             if (pointerPoint.Properties.IsLeftButtonPressed)
             {
-                var center = pointerPoint.Position * (Width / Bounds.Width);
+                var position = pointerPoint.Position * (Width / Bounds.Width);
 
-                var radius = Width / 2;
-                var origin_radius = Height / 2;
+                var halfWidth = Width / 2;
+                var halfHeight = Height / 2;
 
                 // The hit test uses the smaller half-side so that only points inside the inscribed
                 // circle pick.
-                double radius_min = Math.Min(radius, origin_radius); // there would be a gap if the control isn't square
+                double radius_min = Math.Min(halfWidth, halfHeight); // there would be a gap if the control isn't square
 
-                if (GetDistance(radius, origin_radius, center.X, center.Y) < radius_min)
+                if (GetDistance(halfWidth, halfHeight, position.X, position.Y) < radius_min)
                 {            
-                    CurrentColor = PickColor((int)center.X, (int)center.Y);
+                    CurrentColor = PickColor((int)position.X, (int)position.Y);
                     e.Handled = true;
                 }
             }
@@ -116,8 +116,8 @@ namespace QuaraLin
         {
             if (backgroundBitmap == null)
             { return Color.FromRgb(0, 0, 0); }
-            SKColor m = backgroundBitmap.GetPixel(x, y);
-            return Color.FromRgb(m.Red, m.Green, m.Blue);
+            SKColor pixel = backgroundBitmap.GetPixel(x, y);
+            return Color.FromRgb(pixel.Red, pixel.Green, pixel.Blue);
         }
 
         private double GetDistance(double origin_x, double origin_y, double x, double y)
