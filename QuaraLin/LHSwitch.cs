@@ -25,11 +25,11 @@ namespace QuaraLin
             double InnerSwitchTransform = 0.8;
             double PanelPadding = 5;
 
-            double BarHeight = Bounds.Height * (1 - InnerSwitchTransform) / 2;
+            double BarInset = Bounds.Height * (1 - InnerSwitchTransform) / 2;
             BarMargin = new Thickness(PanelPadding,
-                                      BarHeight + PanelPadding,
+                                      BarInset + PanelPadding,
                                       PanelPadding,
-                                      BarHeight + PanelPadding);
+                                      BarInset + PanelPadding);
             // The dot is a square of side Height - 2*PanelPadding, pinned to the right edge. At
             // 100x40 this gives a left margin of 65 and a 30x30 dot.
             CheckedDotMargin = new Thickness(Bounds.Width - (Bounds.Height - PanelPadding),
