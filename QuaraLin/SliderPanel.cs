@@ -8,13 +8,13 @@ using System;
 namespace QuaraLin
 {
     /// <summary>
-    /// A strip PageCount viewports wide. IsExpanded is the index of the page shown, and a negative
+    /// A strip PageCount viewports wide. PageIndex is the index of the page shown, and a negative
     /// left margin slides it into view.
     /// </summary>
     public class SliderPanel : Border
     {
-        public static readonly StyledProperty<int> IsExpandedProperty =
-            AvaloniaProperty.Register<SliderPanel, int>("IsExpanded");
+        public static readonly StyledProperty<int> PageIndexProperty =
+            AvaloniaProperty.Register<SliderPanel, int>("PageIndex");
 
         public static readonly StyledProperty<int> PageCountProperty =
             AvaloniaProperty.Register<SliderPanel, int>("PageCount", 2);
@@ -24,13 +24,13 @@ namespace QuaraLin
 
         private Size available;
 
-        public int IsExpanded { get => GetValue(IsExpandedProperty); }
+        public int PageIndex { get => GetValue(PageIndexProperty); }
         public int PageCount { get => GetValue(PageCountProperty); set => SetValue(PageCountProperty, value); }
         public Thickness NewMargin { get => GetValue(NewMarginProperty); set => SetValue(NewMarginProperty, value); }
 
         static SliderPanel()
         {
-            IsExpandedProperty.Changed.AddClassHandler((SliderPanel s, AvaloniaPropertyChangedEventArgs o) => { s.SetMargin(); });
+            PageIndexProperty.Changed.AddClassHandler((SliderPanel s, AvaloniaPropertyChangedEventArgs o) => { s.SetMargin(); });
             // NewMargin supplies the top and bottom margins; the right margin is always 0.
             NewMarginProperty.Changed.AddClassHandler((SliderPanel s, AvaloniaPropertyChangedEventArgs o) => { s.SetMargin(); });
         }
@@ -67,8 +67,8 @@ namespace QuaraLin
         private void SetMargin()
         {
             // Example: width 1200, 3 pages, page 2 gives a left margin of -800.
-            if (IsExpanded > 0)
-                Margin = new Thickness(-IsExpanded * Width / PageCount,
+            if (PageIndex > 0)
+                Margin = new Thickness(-PageIndex * Width / PageCount,
                     NewMargin.Top,
                     0,
                     NewMargin.Bottom);
