@@ -56,9 +56,9 @@ namespace QuaraLin
         /// <summary>
         /// Recomputes after every arrange so the marker follows size changes.
         /// </summary>
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
             SetSelectorMargin();
         }
     }

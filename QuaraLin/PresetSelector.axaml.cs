@@ -33,9 +33,9 @@ namespace QuaraLin
         public int ColumnCount { get => GetValue(ColumnCountProperty); }
         public double ButtonSize { get => GetValue(ButtonSizeProperty); set => SetValue(ButtonSizeProperty, value); }
 
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
             // Above six buttons the grid layout is left as it is.
             if (MaxCount > 6) return;
 

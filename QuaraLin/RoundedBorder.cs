@@ -6,11 +6,11 @@ namespace QuaraLin
 {
     public class RoundedBorder : Border
     {
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
-            // Uses the rect just arranged, e. A 40x100 rect gets radius 40.
-            CornerRadius = new CornerRadius(Math.Min(e.Width, e.Height));
+            base.ArrangeCore(finalRect);
+            // Uses the rect just arranged, finalRect. A 40x100 rect gets radius 40.
+            CornerRadius = new CornerRadius(Math.Min(finalRect.Width, finalRect.Height));
         }
     }
 }

@@ -50,18 +50,18 @@ namespace QuaraLin
             };
         }
 
-        protected override Size MeasureCore(Size e)
+        protected override Size MeasureCore(Size availableSize)
         {
             // Width and margin are reset only when the available width changes, so repeated
             // measure passes at the same width leave them alone.
-            if (e.Width != available.Width)
+            if (availableSize.Width != available.Width)
             {
-                available = e;
+                available = availableSize;
                 // Example: 400 available and 3 pages gives a width of 1200.
                 Width = available.Width * PageCount;
                 SetMargin();
             }
-            return base.MeasureCore(e);
+            return base.MeasureCore(availableSize);
         }
 
         private void SetMargin()
