@@ -27,8 +27,8 @@ namespace QuaraLin
             MaxValueProperty.Changed.AddClassHandler<MovingSelector>(ValueChanged);
         }
 
-        private static void ValueChanged(MovingSelector arg1, AvaloniaPropertyChangedEventArgs arg2)
-             => arg1.SetSelectorMargin();
+        private static void ValueChanged(MovingSelector selector, AvaloniaPropertyChangedEventArgs e)
+             => selector.SetSelectorMargin();
 
         private void SetSelectorMargin()
         {

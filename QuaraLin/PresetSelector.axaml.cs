@@ -25,8 +25,8 @@ namespace QuaraLin
             ButtonSizeProperty.Changed.AddClassHandler<PresetSelector>(ButtonNamesChanged);
         }
 
-        private static void ButtonNamesChanged(PresetSelector arg1, AvaloniaPropertyChangedEventArgs arg2)
-             => arg1.GenerateButtons();
+        private static void ButtonNamesChanged(PresetSelector selector, AvaloniaPropertyChangedEventArgs e)
+             => selector.GenerateButtons();
 
         public int Value { set => SetValue(ValueProperty, value); }
         public int MaxCount { get => GetValue(MaxCountProperty); }

@@ -19,15 +19,15 @@ namespace QuaraLin
             DataContextProperty.Changed.AddClassHandler<SelectableColour>(DataContext_Changed);
         }
 
-        private static void DataContext_Changed(SelectableColour arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void DataContext_Changed(SelectableColour swatch, AvaloniaPropertyChangedEventArgs e)
         {
             // The previous view model (or the one left when the control is removed, which clears
             // the inherited DataContext) no longer repaints this control.
-            if (arg2.OldValue is ColourViewModel old)
+            if (e.OldValue is ColourViewModel old)
             {
-                old.OnColourChanged -= arg1.SetBackground;
+                old.OnColourChanged -= swatch.SetBackground;
             }
-            arg1.ColourVmSetup();
+            swatch.ColourVmSetup();
         }
 
         private void ColourVmSetup()

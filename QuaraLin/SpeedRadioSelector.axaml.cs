@@ -39,9 +39,9 @@ namespace QuaraLin
             ButtonIDsProperty.Changed.AddClassHandler<SpeedRadioSelector>(ButtonIDsChanged);
         }
 
-        private static void ButtonIDsChanged(SpeedRadioSelector arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void ButtonIDsChanged(SpeedRadioSelector selector, AvaloniaPropertyChangedEventArgs e)
         {
-            arg1.GenerateButtons();
+            selector.GenerateButtons();
         }
 
         private void GenerateButtons()

@@ -15,10 +15,10 @@ namespace QuaraLin
             ValueProperty.Changed.AddClassHandler<ThresholdIndicator>(ValueChanged);
         }
 
-        private static void ValueChanged(ThresholdIndicator arg1, AvaloniaPropertyChangedEventArgs arg2)
+        private static void ValueChanged(ThresholdIndicator indicator, AvaloniaPropertyChangedEventArgs e)
         {
             // NewValue is cast straight to double, matching the property's registered type.
-            arg1.SetRect((double)arg2.NewValue);
+            indicator.SetRect((double)e.NewValue);
         }
 
         /// <summary>

@@ -30,15 +30,15 @@ public class VerticalSlidingOverlay : ContentControl
         ContentProperty.Changed.AddClassHandler<VerticalSlidingOverlay>(ContentChanged);
     }
 
-    private static void ContentChanged(VerticalSlidingOverlay sender, AvaloniaPropertyChangedEventArgs arg2)
+    private static void ContentChanged(VerticalSlidingOverlay sender, AvaloniaPropertyChangedEventArgs e)
     {
         // Editable content opens the panel and closes it when editing ends; any other content,
         // including null, closes it. A replaced model no longer closes it.
-        if (arg2.OldValue is EditableViewModel old)
+        if (e.OldValue is EditableViewModel old)
         {
             old.OnEditFinished -= sender.EditFinished;
         }
-        if (arg2.NewValue is EditableViewModel model)
+        if (e.NewValue is EditableViewModel model)
         {
             model.OnEditFinished += sender.EditFinished;
             sender.IsExpanded = true;
