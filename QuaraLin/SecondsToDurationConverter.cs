@@ -6,14 +6,14 @@ namespace QuaraLin
 {
     public class SecondsToDurationConverter : IValueConverter
     {
-        public object Convert(object e, Type o, object s, CultureInfo @as)
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var i = TimeSpan.FromSeconds(System.Convert.ToInt32(e));
+            var duration = TimeSpan.FromSeconds(System.Convert.ToInt32(value));
             // Total hours are not wrapped at 24, so 90061 seconds gives "025h01m01s".
-            return $"{(int)i.TotalHours:D3}h{i.Minutes:D2}m{i.Seconds:D2}s";
+            return $"{(int)duration.TotalHours:D3}h{duration.Minutes:D2}m{duration.Seconds:D2}s";
         }
 
-        public object ConvertBack(object e, Type o, object s, CultureInfo @as)
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotImplementedException();
         }
