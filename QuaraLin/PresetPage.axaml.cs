@@ -19,9 +19,9 @@ namespace QuaraLin
         /// <summary>
         /// Passing false skips loading the XAML.
         /// </summary>
-        public void InitializeComponent(bool e = true)
+        public void InitializeComponent(bool loadXaml = true)
         {
-            if (e)
+            if (loadXaml)
                 AvaloniaXamlLoader.Load(this);
         }
     }

@@ -18,9 +18,9 @@ namespace QuaraLin
         /// <summary>
         /// Passing false skips loading the XAML, so no controls from the markup are created.
         /// </summary>
-        public void InitializeComponent(bool isEnabled = true)
+        public void InitializeComponent(bool loadXaml = true)
         {
-            if (isEnabled)
+            if (loadXaml)
             {
                 AvaloniaXamlLoader.Load(this);
             }
