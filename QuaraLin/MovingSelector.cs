@@ -37,10 +37,10 @@ namespace QuaraLin
             {
                 // Example: width 300, MaxValue 3, Value 2 gives a marker 100 wide with a 200 left
                 // margin.
-                var newH = Bounds.Width / MaxValue;
-                var newMargin = newH * Value;
+                var newWidth = Bounds.Width / MaxValue;
+                var newMargin = newWidth * Value;
 
-                SelectorWidth = newH;
+                SelectorWidth = newWidth;
                 SelectorMargin = new Thickness(newMargin, 0, 0, 0);
             }
             else
