@@ -39,30 +39,30 @@ namespace QuaraLin
             // Above six buttons the grid layout is left as it is.
             if (MaxCount > 6) return;
 
-            UniformGrid Home = this.FindControl<UniformGrid>("ContentGrid");
+            UniformGrid contentGrid = this.FindControl<UniformGrid>("ContentGrid");
             // Wider than tall puts all buttons in one row, with Rows 0 so the grid derives the
             // rows. Otherwise ColumnCount sets the columns.
-            if (Home.Bounds.Width > Home.Bounds.Height)
+            if (contentGrid.Bounds.Width > contentGrid.Bounds.Height)
             {
-                Home.Rows = 0;
-                Home.Columns = MaxCount;
+                contentGrid.Rows = 0;
+                contentGrid.Columns = MaxCount;
             }
             else
             {
-                Home.Columns = ColumnCount;
+                contentGrid.Columns = ColumnCount;
             }
         }
 
         private void GenerateButtons()
         {
-            var Home = this.FindControl<UniformGrid>("ContentGrid");
+            var contentGrid = this.FindControl<UniformGrid>("ContentGrid");
             // Existing buttons are dropped so the count and size always match the current
             // properties.
-            Home.Children.Clear();
+            contentGrid.Children.Clear();
 
             for (int i = 0; i < MaxCount; i++)
             {
-                Home.Children.Add(GenerateRadioButton(i));
+                contentGrid.Children.Add(GenerateRadioButton(i));
             }
         }
 
