@@ -56,15 +56,15 @@ namespace QuaraLin
             // connectors, five in all.
             for (int i = 0; i < ButtonIDs.Length - 1; i++)
             {
-                var columnDefinition1 = new ColumnDefinition();
-                columnDefinition1.Width = new GridLength(24);
-                var columnDefinition = new ColumnDefinition();
-                columnDefinition.Width = GridLength.Star;
-                grid.ColumnDefinitions.Add(columnDefinition1);
-                grid.ColumnDefinitions.Add(columnDefinition);
-                var thing = GenerateRadioButton(ButtonIDs[i]);
-                Grid.SetColumn(thing, i*2);
-                grid.Children.Add(thing);
+                var buttonColumn = new ColumnDefinition();
+                buttonColumn.Width = new GridLength(24);
+                var connectorColumn = new ColumnDefinition();
+                connectorColumn.Width = GridLength.Star;
+                grid.ColumnDefinitions.Add(buttonColumn);
+                grid.ColumnDefinitions.Add(connectorColumn);
+                var button = GenerateRadioButton(ButtonIDs[i]);
+                Grid.SetColumn(button, i*2);
+                grid.Children.Add(button);
                 var separator = new Border();
                 separator.Background = new SolidColorBrush(Color.FromRgb(255, 255, 255));
                 separator.Height = 6;
@@ -74,25 +74,25 @@ namespace QuaraLin
                 Grid.SetColumn(separator, i*2+1);
                 grid.Children.Add(separator);
             }
-            var columnDefinition3 = new ColumnDefinition();
-            columnDefinition3.Width = new GridLength(24);
-            grid.ColumnDefinitions.Add(columnDefinition3);
+            var lastButtonColumn = new ColumnDefinition();
+            lastButtonColumn.Width = new GridLength(24);
+            grid.ColumnDefinitions.Add(lastButtonColumn);
             // The last button gets no trailing connector, so it is added after the loop. An empty
             // id array makes this index fail.
-            var other = GenerateRadioButton(ButtonIDs[^1]);
-            Grid.SetColumn(other, (ButtonIDs.Length - 1) * 2);
-            grid.Children.Add(other);
+            var lastButton = GenerateRadioButton(ButtonIDs[^1]);
+            Grid.SetColumn(lastButton, (ButtonIDs.Length - 1) * 2);
+            grid.Children.Add(lastButton);
         }
 
         private LHRadioPanel GenerateRadioButton(int ID)
         {
-            var thing = new LHRadioPanel()
+            var button = new LHRadioPanel()
             {
                 ID = ID,
                 [!!LHRadioPanel.ValueProperty] = this[!!SpeedRadioSelector.ValueProperty]
             };
-            thing.Classes.Add("Button");
-            return thing;
+            button.Classes.Add("Button");
+            return button;
         }
     }
 }
