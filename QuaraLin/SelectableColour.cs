@@ -34,28 +34,28 @@ namespace QuaraLin
         {
             // Each DataContext change subscribes to colour updates, paints once now, and takes the
             // view model's StartEditCommand as Command.
-            if (DataContext is ColourViewModel Home)
+            if (DataContext is ColourViewModel colourVM)
             {
-                Home.OnColourChanged += SetBackground;
+                colourVM.OnColourChanged += SetBackground;
                 SetBackground();
-                Command = Home.StartEditCommand;
+                Command = colourVM.StartEditCommand;
             }
         }
 
         private void SetBackground()
         {
-            if (DataContext is ColourViewModel Home)
+            if (DataContext is ColourViewModel colourVM)
             {
                 // Half the white channel is added to each colour channel. The sum is computed as
                 // int and clamped, so it cannot wrap. Example: R 200, W 120 gives 200 + 60 = 260,
                 // which is clamped to 255.
-                byte White = (byte)(Home.W / 2);
-                byte red = (byte)Home.R;
-                byte green = (byte)Home.G;
-                byte blue = (byte)Home.B;
-                red = (byte)Math.Min(red + White, 255);
-                green = (byte)Math.Min(green + White, 255);
-                blue = (byte)Math.Min(blue + White, 255);
+                byte halfWhite = (byte)(colourVM.W / 2);
+                byte red = (byte)colourVM.R;
+                byte green = (byte)colourVM.G;
+                byte blue = (byte)colourVM.B;
+                red = (byte)Math.Min(red + halfWhite, 255);
+                green = (byte)Math.Min(green + halfWhite, 255);
+                blue = (byte)Math.Min(blue + halfWhite, 255);
                 Background = new SolidColorBrush(Color.FromRgb(red, green, blue));
             }
         }
