@@ -68,12 +68,12 @@ public class VerticalSlidingOverlay : ContentControl
     public VerticalSlidingOverlay()
     {
         Avalonia.Animation.Transitions transitions = new Transitions();
-        var tt = new ThicknessTransition();
-        tt.Property = MarginProperty;
-        tt.Duration = TimeSpan.FromSeconds(0.3);
-        tt.Easing = new ExponentialEaseOut();
+        var marginTransition = new ThicknessTransition();
+        marginTransition.Property = MarginProperty;
+        marginTransition.Duration = TimeSpan.FromSeconds(0.3);
+        marginTransition.Easing = new ExponentialEaseOut();
 
-        transitions.Add(tt);
+        transitions.Add(marginTransition);
         Transitions = transitions;
     }
     #endregion
