@@ -188,10 +188,10 @@ namespace QuaraLin
             }
             // The command parameter is a page index string from "0" to "8"; any other string
             // leaves targetPageVM null and the type check throws.
-            if (obj is string coordinate)
+            if (obj is string pageIndex)
             {
                 BaseViewModel targetPageVM = null;
-                switch (coordinate)
+                switch (pageIndex)
                 {
                     case "0":
                         {
