@@ -144,8 +144,6 @@ namespace QuaraLin
             {
                 OnBackPressed();
             });
-            // Assigns OpenSettingsCommand a second time with the same handler.
-            OpenSettingsCommand = new BaseCommand(OpenSettings);
 
             CustomWindowProvider.ModifyEditableVM = OpenOverlay;
             CustomWindowProvider.AutoScrollToEnd = AutoScrollViewer.AutoScroll;
