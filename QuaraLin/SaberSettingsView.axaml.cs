@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Avalonia.Controls;
-using Avalonia.LogicalTree;
 using Avalonia.Markup.Xaml;
 using QuaraLin;
 
@@ -25,18 +24,12 @@ public class SaberSettingsView : UserControl
     public void InitializeComponent(bool loadXaml = true)
     {
         if (loadXaml)
-            AvaloniaXamlLoader.Load((object)this);
-        SaberSettingsView saberSettingsView = this;
-        INameScope nameScope1 = NameScopeExtensions.FindNameScope((ILogical)this);
-        LHSwitch calibrationSwitch = nameScope1 != null ? NameScopeExtensions.Find<LHSwitch>(nameScope1, "ShowCalibrationSwitch") : (LHSwitch)null;
-        saberSettingsView.ShowCalibrationSwitch = calibrationSwitch;
-        SaberSettingsView saberSettingsView1 = this;
-        INameScope nameScope2 = NameScopeExtensions.FindNameScope((ILogical)this);
-        LHSwitch debugSwitch = nameScope2 != null ? NameScopeExtensions.Find<LHSwitch>(nameScope2, "ShowDebugSwitch") : (LHSwitch)null;
-        saberSettingsView1.ShowDebugSwitch = debugSwitch;
-        SaberSettingsView saberSettingsView2 = this;
-        INameScope nameScope3 = NameScopeExtensions.FindNameScope((ILogical)this);
-        LHSwitch audioCalibrationSwitch = nameScope3 != null ? NameScopeExtensions.Find<LHSwitch>(nameScope3, "ShowAudioCalibrationSwitch") : (LHSwitch)null;
-        saberSettingsView2.ShowAudioCalibrationSwitch = audioCalibrationSwitch;
+            AvaloniaXamlLoader.Load(this);
+        INameScope nameScope1 = NameScopeExtensions.FindNameScope(this);
+        ShowCalibrationSwitch = nameScope1 != null ? NameScopeExtensions.Find<LHSwitch>(nameScope1, "ShowCalibrationSwitch") : null;
+        INameScope nameScope2 = NameScopeExtensions.FindNameScope(this);
+        ShowDebugSwitch = nameScope2 != null ? NameScopeExtensions.Find<LHSwitch>(nameScope2, "ShowDebugSwitch") : null;
+        INameScope nameScope3 = NameScopeExtensions.FindNameScope(this);
+        ShowAudioCalibrationSwitch = nameScope3 != null ? NameScopeExtensions.Find<LHSwitch>(nameScope3, "ShowAudioCalibrationSwitch") : null;
     }
 }
