@@ -39,20 +39,20 @@ public partial class MainDesktopView : Window
 
         RenderOptions.SetBitmapInterpolationMode(this, BitmapInterpolationMode.HighQuality);
 
-        PositionBorder.PointerPressed += MainWindow_PointerPressed;
-        PositionBorder.PointerMoved += MainWindow_PointerMoved;
-        PositionBorder.PointerReleased += MainWindow_PointerReleased;
+        PositionBorder.PointerPressed += PositionBorder_PointerPressed;
+        PositionBorder.PointerMoved += PositionBorder_PointerMoved;
+        PositionBorder.PointerReleased += PositionBorder_PointerReleased;
         // Lets backend code close this window without referencing the view.
         CustomWindowProvider.CloseDesktopApp = () => Close();
         CurrentMainWindow = this;
     }
 
-    private void MainWindow_PointerReleased(object sender, PointerReleasedEventArgs e)
+    private void PositionBorder_PointerReleased(object sender, PointerReleasedEventArgs e)
     {
         _mouseDownForWindowMoving = false;
     }
 
-    private void MainWindow_PointerMoved(object sender, PointerEventArgs e)
+    private void PositionBorder_PointerMoved(object sender, PointerEventArgs e)
     {
         if (!_mouseDownForWindowMoving) return;
 
@@ -64,7 +64,7 @@ public partial class MainDesktopView : Window
             Position.Y + (int)((currentPoint.Position.Y - _originalPoint.Position.Y) * DesktopScaling));
     }
 
-    private void MainWindow_PointerPressed(object sender, PointerPressedEventArgs e)
+    private void PositionBorder_PointerPressed(object sender, PointerPressedEventArgs e)
     {
         // A maximized or fullscreen window is not dragged, so no drag starts.
         if (WindowState == WindowState.Maximized || WindowState == WindowState.FullScreen)
