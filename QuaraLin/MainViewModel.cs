@@ -144,8 +144,6 @@ namespace QuaraLin
             {
                 OnBackPressed();
             });
-            // Assigns OpenSettingsCommand a second time with the same handler.
-            OpenSettingsCommand = new BaseCommand(OpenSettings);
 
             CustomWindowProvider.ModifyEditableVM = OpenOverlay;
             CustomWindowProvider.AutoScrollToEnd = AutoScrollViewer.AutoScroll;
@@ -188,10 +186,10 @@ namespace QuaraLin
             }
             // The command parameter is a page index string from "0" to "8"; any other string
             // leaves targetPageVM null and the type check throws.
-            if (obj is string coordinate)
+            if (obj is string pageIndex)
             {
                 BaseViewModel targetPageVM = null;
-                switch (coordinate)
+                switch (pageIndex)
                 {
                     case "0":
                         {

@@ -27,8 +27,8 @@ namespace QuaraLin
             MaxValueProperty.Changed.AddClassHandler<MovingSelector>(ValueChanged);
         }
 
-        private static void ValueChanged(MovingSelector arg1, AvaloniaPropertyChangedEventArgs arg2)
-             => arg1.SetSelectorMargin();
+        private static void ValueChanged(MovingSelector selector, AvaloniaPropertyChangedEventArgs e)
+             => selector.SetSelectorMargin();
 
         private void SetSelectorMargin()
         {
@@ -37,10 +37,10 @@ namespace QuaraLin
             {
                 // Example: width 300, MaxValue 3, Value 2 gives a marker 100 wide with a 200 left
                 // margin.
-                var newH = Bounds.Width / MaxValue;
-                var newMargin = newH * Value;
+                var newWidth = Bounds.Width / MaxValue;
+                var newMargin = newWidth * Value;
 
-                SelectorWidth = newH;
+                SelectorWidth = newWidth;
                 SelectorMargin = new Thickness(newMargin, 0, 0, 0);
             }
             else
@@ -56,9 +56,9 @@ namespace QuaraLin
         /// <summary>
         /// Recomputes after every arrange so the marker follows size changes.
         /// </summary>
-        protected override void ArrangeCore(Rect e)
+        protected override void ArrangeCore(Rect finalRect)
         {
-            base.ArrangeCore(e);
+            base.ArrangeCore(finalRect);
             SetSelectorMargin();
         }
     }
